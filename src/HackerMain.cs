@@ -1,5 +1,5 @@
 using UnityEngine;
-using ListOfAllScenes;
+using static ListOfAllScenes;
 using System.Collections.Generic;
 using UnityEngine.SceneManagement;
 

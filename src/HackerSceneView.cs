@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.SceneManagement;
-using UnityEngine.XR.WSA.Input;
 
 /// <summary>
 /// Camera and selection logic: overview of all rooms, hover info, close-up view of one clicked room

@@ -64,7 +64,8 @@ public class SaveScript : MonoBehaviour {
 		//Vytvoří se instance save data
 		Save data = new Save{SavedLevelFinished = levelData.LevelFinished, SavedNoMistakeStar = levelData.NoMistakeStar, SavedTimeStar = levelData.TimeStar};
 		
-		//Serializuje se do formátu JSON.
+		//Serializuje se do formátu JSON, do složky slotu.
+		Directory.CreateDirectory(Path.GetDirectoryName(savePath));
 		File.WriteAllText(savePath, JsonUtility.ToJson(data));
 	}
 	/// <summary>
