@@ -210,20 +210,23 @@ public static class Program
         screen.WriteLine("---");
     }
 
+    private static string Tint(Color color) { return color == Color.white ? "" : " color=" + color; }
+
     private static void Print(Transform t, int depth)
     {
         if (!t.gameObject.activeSelf) return;
         StringBuilder line = new StringBuilder(new string(' ', depth * 2)).Append(t.name);
         if (!(t is RectTransform)) line.Append(" at ").Append(t.position);
+        if (t.localScale != Vector3.one) line.Append(" scale=").Append(t.localScale);
         foreach (Component c in t.GetComponents<Component>())
         {
             switch (c)
             {
                 case Text text when text.enabled:
-                    line.Append(" text=\"").Append(text.text.Replace("\n", "\\n")).Append("\" color=").Append(text.color);
+                    line.Append(" text=\"").Append(text.text.Replace("\n", "\\n")).Append('"').Append(Tint(text.color));
                     break;
                 case Image image when image.enabled:
-                    line.Append(" image=").Append(image.sprite ? image.sprite.name : "none").Append(" color=").Append(image.color);
+                    line.Append(" image=").Append(image.sprite ? image.sprite.name : "none").Append(Tint(image.color));
                     break;
                 case Button button:
                     line.Append(button.interactable ? " button" : " button(disabled)");

@@ -3,9 +3,10 @@ using Xunit;
 public class MainMenuTests
 {
     [Fact]
-    public void HackerButtonAsksForTheHackerMenu()
+    public void HackerButtonOpensTheHackerMenu()
     {
         string output = Game.Play("click Hacker", "show");
-        Assert.Contains("HackerMenu", output);
+        Assert.StartsWith("--- HackerMenu ---", Game.LastScreen(output));
+        Assert.Contains("Load game", Game.LastScreen(output));
     }
 }
