@@ -26,6 +26,12 @@ public static class Game
         return output.ToString();
     }
 
+    /// <summary>Every screen that "show" printed, in order.</summary>
+    public static string[] Screens(string output)
+    {
+        return output.Split("\n--- ").Skip(1).Select(s => "--- " + s.Substring(0, s.IndexOf("\n---\n", StringComparison.Ordinal) + 1)).ToArray();
+    }
+
     /// <summary>The screen that the last "show" printed.</summary>
     public static string LastScreen(string output)
     {
