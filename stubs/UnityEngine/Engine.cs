@@ -369,7 +369,7 @@ namespace UnityEngine
                 copy.components.Add(twin);
                 foreach (FieldInfo f in CopiedFields(c.GetType())) f.SetValue(twin, f.GetValue(c));
                 if (c is Behaviour b) ((Behaviour)twin).enabled = b.enabled;
-                if (twin is Renderer r) r.OwnMaterial();
+                if (twin is Renderer r) r.OwnMaterial(true);
                 if (twin is MonoBehaviour mb) awakeQueue.Add(mb);
                 map[c] = twin;
             }

@@ -71,9 +71,10 @@ namespace UnityEngine
             set { shared = value; owned = true; }
         }
 
-        internal void OwnMaterial()
+        /// <summary>Makes this renderer's own copy of its material (always, for an Instantiate copy).</summary>
+        internal void OwnMaterial(bool always = false)
         {
-            if (owned) return;
+            if (owned && !always) return;
             shared = new Material(shared ?? new Material("Default-Material"));
             owned = true;
         }
