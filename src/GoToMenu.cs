@@ -19,6 +19,7 @@ public class GoToMenu : MonoBehaviour {
         // Destroying the GameObject removes the PlayerInfoControl too, so a fresh one can be
         // created next time.
         Destroy(levelDataObject);
+        Destroy(FindObjectOfType<HackerMain>().gameObject);
 
         //Načtení menu.
         SceneManager.LoadScene("HackerMenu");
