@@ -101,7 +101,7 @@ public static partial class Scenes
         for (int i = 0; i < 10; i++) symbols.symbolPictures[i] = Sprite(picture + " " + (i + 1));
         symbols.symbolPictures[10] = Sprite("No Symbol");
         GameObject panel = symbols.mainInputPanel = Ui("Symbol Input", root);
-        symbols.downBackgroundPanel = Picture("Panel Background", panel, "Dark Squares Big").gameObject;
+        symbols.downBackgroundPanel = Picture("Panel Background", panel, "BackgroundSquaresBig").gameObject;
         GameObject container = symbols.inputButtonTranslatedSymbolContainer = Ui("Input And Translation", panel);
         symbols.inputLabel = Label("Input Label", container, "Symbol");
         symbols.inputButton = Btn("Input Symbol", container);

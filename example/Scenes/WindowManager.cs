@@ -25,18 +25,15 @@ public static partial class Scenes
         GameObject scripts = Obj("Mission");
         GameObject hud = Ui("HUD");
         hud.AddComponent<Canvas>();
-        Image topLine = Picture("Top Line", hud, "TopLine2");
-        topLine.color = Color.green;
-        Image timerBackground = Picture("Timer Background", hud, "Dark Squares Sharp");
-        timerBackground.color = Color.green;
+        SchemeControl scheme = SchemeBackgrounds(scripts, hud, Color.green);
         GameObject timer = Ui("Timer", hud);
         Countdown countdown = timer.AddComponent<Countdown>();
         countdown.TimerTextMinutes = Label("Minutes", timer);
         countdown.TimerTextSeconds = Label("Seconds", timer);
         countdown.TimerTextMilli = Label("Milliseconds", timer);
         countdown.TimeOut = Btn("Time Out", timer, null, "Time is running out!");
-        countdown.background = timerBackground.gameObject;
-        countdown.TopLine = topLine.gameObject;
+        countdown.background = scheme.BackgroundsToSwitch[0];
+        countdown.TopLine = scheme.BackgroundsToSwitch[2];
         countdown.CountdownScriptObject = timer;
 
         GameObject antivirus = Ui("Antivirus", hud);
@@ -65,9 +62,7 @@ public static partial class Scenes
         view.LightForWholeLevelView = light;
         scripts.AddComponent<HackerZoomRotation>().canvas = mainCanvas;
 
-        ControlsHintPanel hint = scripts.AddComponent<ControlsHintPanel>();
-        Btn("Controls", hud, hint.OnPanelButtonClick, "Controls");
-        hint.panelWithControls = Panel("Controls Panel", hud, "Click a room to see it closer, 'Manual' opens its manual, 'End Mission' ends the mission.");
+        ControlsHint(scripts, hud);
         GoToMenu menu = scripts.AddComponent<GoToMenu>();
         Btn("Menu", hud, menu.OnMenuButtonClick, "Menu");
 
@@ -96,17 +91,10 @@ public static partial class Scenes
         Btn("OK", end.SuccessPanel, end.OnGoToInputSeedWindow, "OK");
         symbols.responseTextFailure = Label("Failure Text", end.MissionFailedPanel, "Mission failed.");
         Btn("Continue", end.MissionFailedPanel, end.OnGoToInputSeedWindow, "Continue");
-
-        SchemeControl scheme = scripts.AddComponent<SchemeControl>();
-        scheme.LightBackgroundSquaresSharp = Sprite("Light Squares Sharp");
-        scheme.LightBackgroundSquaresBig = Sprite("Light Squares Big");
-        scheme.DarkBackgroundSquaresSharp = Sprite("Dark Squares Sharp");
-        scheme.DarkBackgroundSquaresBig = Sprite("Dark Squares Big");
-        scheme.BackgroundsToSwitch = new[] { topLine.gameObject, timerBackground.gameObject, end.EndQuestionPanel, symbols.panel, end.SuccessPanel, end.MissionFailedPanel };
     }
 
     /// <summary>A UI panel with its background and an optional text.</summary>
-    private static GameObject Panel(string name, GameObject parent, string text, string sprite = "Dark Squares Big")
+    private static GameObject Panel(string name, GameObject parent, string text, string sprite = "BackgroundSquaresBig")
     {
         GameObject panel = Picture(name, parent, sprite).gameObject;
         if (text != null) Label("Text", panel, text);
