@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections;
 using System.Collections.Generic;
 
 /// <summary>
@@ -22,6 +23,16 @@ public class ObjectPlacingControl : MonoBehaviour {
 	public DragDrop[] cubes;
 
 	/// <summary>
+	///  Počet místností v křídle, nastavený scénou.
+	/// </summary>
+	public int numberOfRooms;
+
+	/// <summary>
+	///  Index této místnosti v křídle, nastavený scénou.
+	/// </summary>
+	public int roomNumber;
+
+	/// <summary>
 	///  Barva správného objektu
 	/// </summary>
 	private Color solution;
@@ -30,6 +41,14 @@ public class ObjectPlacingControl : MonoBehaviour {
 	///  Proměnné barvy, ze kterých se vybírají barvy objektů z místnosti.
 	/// </summary>
 	private Color[] possibleColors = {Color.cyan, new Color(1f,0f,0.1f), Color.green, Color.yellow, new Color(1f,0.53f,0.28f), new Color(0.9f,0.45f,0.88f), new Color(0.5f,0.5f,0.5f)};
+
+	/// <summary>
+	///  Vstupní metoda. Počká jeden snímek, než každá WallGeneration ve svém Start vytvoří svou množinu, a nastaví scénář.
+	/// </summary>
+	private IEnumerator Start(){
+		yield return null;
+		SetLevel(numberOfRooms, roomNumber);
+	}
 
 	/// <summary>
 	///  Nastaví scénář místnosti 4 

@@ -78,12 +78,19 @@ public class TileGeneration : MonoBehaviour {
 	public GameObject[] symbols;
 
 	/// <summary>
+	///  Index místnosti v křídle, nastavený scénou.
+	/// </summary>
+	public int roomIndex;
+
+	/// <summary>
 	///  Metoda Start
 	/// </summary>
 	private void Start() {
 		// SetDirections must run before CreateSafePath, since the walk reads directions.
 		safeIndexes = new HashSet<Vector2>();
 		SetDirections();
+		SetLevel(roomIndex);
+		GenerateTiles();
 	}
 
 	/// <summary>
