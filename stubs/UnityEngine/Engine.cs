@@ -198,9 +198,10 @@ namespace UnityEngine
 
         public static void SetAxis(string name, float value) { axes[name] = value; }
 
-        /// <summary>A trigger contact: OnTriggerEnter to both objects' scripts with the other's collider.</summary>
+        /// <summary>A trigger contact: OnTriggerEnter to both objects' scripts with the other's collider; none while either collider is disabled.</summary>
         public static void Trigger(GameObject a, GameObject b)
         {
+            if (a.GetComponent<Collider>()?.enabled == false || b.GetComponent<Collider>()?.enabled == false) return;
             Send(a, "OnTriggerEnter", b.GetComponent<Collider>());
             Send(b, "OnTriggerEnter", a.GetComponent<Collider>());
         }
