@@ -5,7 +5,7 @@ using UnityEngine.UI;
 
 public static partial class Scenes
 {
-    private const string Mission = "Mission1";
+    private const string AgentMission = "Mission1";
     private static readonly string[] AgentLevels = { "Labyrinth 1", "Symbols 1", "Symbols 2", "ObjectPlacing 1", "Tiles 1" };
 
     [Scene("MainMenuAgent")]
@@ -36,14 +36,14 @@ public static partial class Scenes
         MainCamera(new Vector3(0, 2, -10));
         AgentControl agent = Obj("Agent Control").AddComponent<AgentControl>();
         TeleporterControl panel = Obj("Mission Panel", null, new Vector3(0, 0, 5)).AddComponent<TeleporterControl>();
-        panel.MissionName = Mission;
+        panel.MissionName = AgentMission;
         panel.numberOfLevels = AgentLevels.Length;
-        for (int i = 0; i < AgentLevels.Length; i++) Teleporter(AgentLevels[i], AgentLevels[i], panel, new Vector3(i * 2 - 4, 0, 0), true);
-        panel.topButton = Teleporter("Top Button", "Equations 1", panel, new Vector3(0, 3, 0), false);
+        for (int i = 0; i < AgentLevels.Length; i++) HqButton(AgentLevels[i], AgentLevels[i], panel, new Vector3(i * 2 - 4, 0, 0), true);
+        panel.topButton = HqButton("Top Button", "Equations 1", panel, new Vector3(0, 3, 0), false);
         Solid("Exit", null, Color.red, new Vector3(7, 0, 5)).AddComponent<ExitButtonControl>().control = agent;
     }
 
-    private static TeleporterButtonControl Teleporter(string name, string level, TeleporterControl panel, Vector3 at, bool open)
+    private static TeleporterButtonControl HqButton(string name, string level, TeleporterControl panel, Vector3 at, bool open)
     {
         GameObject g = Solid(name, panel.gameObject, open ? Color.blue : Color.grey, at);
         TeleporterButtonControl button = g.AddComponent<TeleporterButtonControl>();
@@ -51,24 +51,24 @@ public static partial class Scenes
         button.objectsRenderer = g.GetComponent<Renderer>();
         button.data = panel;
         button._isActivated = open;
-        button.stars = new[] { "Finished Star", "No Mistake Star", "Time Star" }.Select(s => Hidden(Obj(s, g))).ToArray();
+        button.stars = new[] { "Finished Star", "No Mistake Star", "Time Star" }.Select(s => AgentOff(Obj(s, g))).ToArray();
         return button;
     }
 
-    private static GameObject Hidden(GameObject g)
+    private static GameObject AgentOff(GameObject g)
     {
         g.SetActive(false);
         return g;
     }
 
     /// <summary>What every agent level holds: camera, the level's result and save, the scene list, the teleport to HQ.</summary>
-    private static RoomFinished Level(string name)
+    private static RoomFinished AgentLevel(string name)
     {
         MainCamera(new Vector3(0, 2, -10));
         GameObject level = Obj("Level");
         level.AddComponent<LevelData>();
         SaveScript save = level.AddComponent<SaveScript>();
-        save.missionName = Mission;
+        save.missionName = AgentMission;
         save.saveFileName = name;
         level.AddComponent<ListOfAllScenes>();
         Solid("Teleport", null, Color.cyan, new Vector3(9, 0, 5)).AddComponent<TutorialTeleport>();
@@ -76,16 +76,16 @@ public static partial class Scenes
     }
 
     [Scene("Tutorial")]
-    private static void Tutorial()
+    private static void AgentTutorial()
     {
         MainCamera(new Vector3(0, 2, -10));
         GameObject canvas = Ui("Canvas");
-        GameObject sign = Hidden(Solid("Sign", null, Color.white, new Vector3(-6, 2, 5)));
+        GameObject sign = AgentOff(Solid("Sign", null, Color.white, new Vector3(-6, 2, 5)));
         TutorialBigRedButton first = Solid("Big Red Button 1", null, Color.red, new Vector3(-6, 0, 5)).AddComponent<TutorialBigRedButton>();
         first.firstButton = true;
         first.sign1 = sign;
         first.door = Solid("Door 1", null, Color.grey, new Vector3(-4, 0, 5));
-        first.symbols = new[] { "sun", "wave" }.Select(s => Hidden(SymbolTile(s, null, new Vector3(-7, 1, 5)))).ToArray();
+        first.symbols = new[] { "sun", "wave" }.Select(s => AgentOff(AgentSymbol(s, null, new Vector3(-7, 1, 5)))).ToArray();
         TutorialBigRedButton second = Solid("Big Red Button 2", null, Color.red, new Vector3(-2, 0, 5)).AddComponent<TutorialBigRedButton>();
         second.door = Solid("Door 2", null, Color.grey, new Vector3(0, 0, 5));
         TutorialValidator validator = Solid("Validator", null, Color.white, new Vector3(2, 0, 5)).AddComponent<TutorialValidator>();
@@ -93,7 +93,7 @@ public static partial class Scenes
         validator.invalid = Material("Invalid", Color.red);
         validator.BigRedButton = second.gameObject;
         validator.tutorialPart4Texts = Label("Part 4", canvas, "Put the right cube into the validator.").gameObject;
-        validator.tutorialPart5 = Hidden(Label("Part 5", canvas, "Well done, agent. The teleport leads to HQ.").gameObject);
+        validator.tutorialPart5 = AgentOff(Label("Part 5", canvas, "Well done, agent. The teleport leads to HQ.").gameObject);
         validator.door = Solid("Door 3", null, Color.grey, new Vector3(4, 0, 5));
         validator.validationObjects = new[] { 1, 3 }.Select(x => Solid("Validator Light", null, Color.white, new Vector3(x, 1, 5)).GetComponent<Renderer>()).ToArray();
         Solid("TrueCube", null, Color.green, new Vector3(1, 0, 2)).AddComponent<DragDrop>();
@@ -102,7 +102,7 @@ public static partial class Scenes
     }
 
     /// <summary>A wall symbol: a panel showing the placeholder texture of that name.</summary>
-    private static GameObject SymbolTile(string name, GameObject parent, Vector3 at)
+    private static GameObject AgentSymbol(string name, GameObject parent, Vector3 at)
     {
         GameObject g = Solid(name, parent, Color.white, at);
         g.GetComponent<Renderer>().sharedMaterial.mainTexture = Texture(name);

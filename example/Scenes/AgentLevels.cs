@@ -9,7 +9,7 @@ public static partial class Scenes
     [Scene("Labyrinth 1")]
     private static void Labyrinth1()
     {
-        RoomFinished finish = Level("Labyrinth 1");
+        RoomFinished finish = AgentLevel("Labyrinth 1");
         GameObject maze = Obj("Labyrinth", null, new Vector3(0, 0, 5));
         maze.AddComponent<RotateLabyrinth>();
         GameObject walls = Obj("Walls", maze);
@@ -21,15 +21,15 @@ public static partial class Scenes
     }
 
     [Scene("Symbols 1")]
-    private static void Symbols1() { Symbols("Symbols 1", "triangles"); }
+    private static void Symbols1() { AgentSymbols("Symbols 1", "triangles"); }
 
     [Scene("Symbols 2")]
-    private static void Symbols2() { Symbols("Symbols 2", "waves"); }
+    private static void Symbols2() { AgentSymbols("Symbols 2", "waves"); }
 
     /// <summary>Four boards with their arrows, four cubes each showing one of its four symbol sides.</summary>
-    private static void Symbols(string name, string pack)
+    private static void AgentSymbols(string name, string pack)
     {
-        RoomFinished finish = Level(name);
+        RoomFinished finish = AgentLevel(name);
         SymbolsLogic logic = Obj("Boards", null, new Vector3(0, 0, 5)).AddComponent<SymbolsLogic>();
         logic.Textures = Enumerable.Range(1, 10).Select(i => Texture(i.ToString())).ToArray();
         logic.translationTableScript = Obj("Translation Table").AddComponent<SymbolsTranslationTable>();
@@ -45,8 +45,8 @@ public static partial class Scenes
             Solid("Left", boards[i], Color.grey, Vector3.left).AddComponent<ArrowsControl>();
             Solid("Right", boards[i], Color.grey, Vector3.right).AddComponent<ArrowsControl>().isRight = true;
             SymbolActivation cube = Obj(BoardColours[i] + " Cube", logic.allCubes, at).AddComponent<SymbolActivation>();
-            cube.symbolsCubes = Enumerable.Range(0, 4).Select(k => Hidden(Obj("Side " + (k + 1), cube.gameObject))).ToArray();
-            for (int k = 0; k < 4; k++) SymbolTile(((i * 4 + k) % 10 + 1).ToString(), cube.symbolsCubes[k], Vector3.zero);
+            cube.symbolsCubes = Enumerable.Range(0, 4).Select(k => AgentOff(Obj("Side " + (k + 1), cube.gameObject))).ToArray();
+            for (int k = 0; k < 4; k++) AgentSymbol(((i * 4 + k) % 10 + 1).ToString(), cube.symbolsCubes[k], Vector3.zero);
             cubes[i] = cube.gameObject;
         }
         logic.yellow = boards[0];
@@ -62,7 +62,7 @@ public static partial class Scenes
     [Scene("ObjectPlacing 1")]
     private static void ObjectPlacing1()
     {
-        RoomFinished finish = Level("ObjectPlacing 1");
+        RoomFinished finish = AgentLevel("ObjectPlacing 1");
         ObjectPlacingControl room = Obj("Room").AddComponent<ObjectPlacingControl>();
         room.numberOfRooms = 1;
         room.roomNumber = 0;
@@ -97,7 +97,7 @@ public static partial class Scenes
     [Scene("Tiles 1")]
     private static void Tiles1()
     {
-        RoomFinished finish = Level("Tiles 1");
+        RoomFinished finish = AgentLevel("Tiles 1");
         GameObject tile = Engine.AsPrefab(Solid("Tile", null, Color.white));
         tile.AddComponent<TileControl>();
         TileGeneration tiles = Obj("Tiles", null, new Vector3(4, 0, 14)).AddComponent<TileGeneration>();
@@ -106,14 +106,14 @@ public static partial class Scenes
         tiles.roomIndex = 0;
         tiles.roomControl = finish;
         GameObject wall = Obj("Wall Symbols", null, new Vector3(0, 3, 16));
-        tiles.symbols = new[] { "sun", "wave", "cross", "circle" }.Select(s => Hidden(SymbolTile(s, wall, Vector3.zero))).ToArray();
+        tiles.symbols = new[] { "sun", "wave", "cross", "circle" }.Select(s => AgentOff(AgentSymbol(s, wall, Vector3.zero))).ToArray();
         FinishTile goal = Solid("Goal Console", null, Color.green, new Vector3(-6, 0, 4)).AddComponent<FinishTile>();
         goal.roomFinished = finish;
         goal.tileGeneration = tiles;
         tiles.goal = goal.gameObject;
         RestartTileLevel restart = Solid("Restart Console", null, Color.red, new Vector3(4, 0, 16)).AddComponent<RestartTileLevel>();
         restart.tileControl = tiles;
-        tiles.restart = Hidden(restart.gameObject);
+        tiles.restart = AgentOff(restart.gameObject);
         Solid("Player", null, Color.white, new Vector3(0, 0, 16)).tag = "Player";
     }
 }
