@@ -6,8 +6,6 @@ using UnityEngine.UI;
 
 public static partial class Scenes
 {
-    private static readonly Color Grey = new Color(0.5f, 0.5f, 0.5f);
-
     /// <summary>The room's root and its manual, closed until the manual button opens it.</summary>
     private static GameObject Room(string manual, out GameObject manualObject)
     {
@@ -39,7 +37,7 @@ public static partial class Scenes
         GameObject canvas = loading.LightsAndCanvas = Ui("Labyrinth Canvas", root);
         loading.panelWithColorsSelection = Panel("Colour Panel", canvas, "Click the balls to choose their colours.");
         Button[] balls = Array.ConvertAll(new[] { "Ball 1", "Ball 2", "Ball 3", "Ball 4" }, n => Btn(n, loading.panelWithColorsSelection));
-        foreach (Button ball in balls) ball.image.color = Grey;
+        foreach (Button ball in balls) ball.image.color = Color.grey;
         loading.button0 = balls[0];
         loading.button1 = balls[1];
         loading.button2 = balls[2];
@@ -56,16 +54,16 @@ public static partial class Scenes
         GameObject sphere = Prefab(Solid("Sphere", null, Color.white));
         GameObject goal = Prefab(Solid("Goal", null, Color.white));
         goal.AddComponent<SphereCollision>();
-        GameObject barrier = Prefab(Solid("Barrier", null, Color.black)), wall = Prefab(Solid("Wall", null, Grey));
+        GameObject barrier = Prefab(Solid("Barrier", null, Color.black)), wall = Prefab(Solid("Wall", null, Color.grey));
         GameObject maze = Prefab(Obj("Maze")), unit = Prefab(Obj("Unit"));
         string[] colours = { "Red", "Green", "Blue", "Yellow" };
         GameObject[] labyrinths = new GameObject[4];
         for (int i = 0; i < 4; i++)
         {
-            GameObject g = labyrinths[i] = Solid("Labyrinth " + (i + 1), root, Grey, new Vector3(-18 + 12 * i, 0, 0));
+            GameObject g = labyrinths[i] = Solid("Labyrinth " + (i + 1), root, Color.grey, new Vector3(-18 + 12 * i, 0, 0));
             g.tag = "Labyrinth " + colours[i];
             ChangeMaterial change = g.AddComponent<ChangeMaterial>();
-            change.materials = new[] { Material("Labyrinth Base", Grey), Material("Red", Color.red), Material("Green", Color.green), Material("Blue", Color.blue), Material("Yellow", Color.yellow) };
+            change.materials = new[] { Material("Labyrinth Base", Color.grey), Material("Red", Color.red), Material("Green", Color.green), Material("Blue", Color.blue), Material("Yellow", Color.yellow) };
             LabyrinthGeneration generation = g.AddComponent<LabyrinthGeneration>();
             generation.labPrefabSphere = sphere;
             generation.labPrefabGoal = goal;
@@ -205,7 +203,7 @@ public static partial class Scenes
         control.root = root;
         control.tutorManual = manual;
         GameObject maze = control.Labyrinth = Obj("Tutorial Maze", root, new Vector3(0, 1, 0));
-        for (int i = 0; i < 4; i++) Solid("Maze Wall", maze, Grey, new Vector3(i % 2 * 8 - 4, i / 2 * 8 - 4, 0));
+        for (int i = 0; i < 4; i++) Solid("Maze Wall", maze, Color.grey, new Vector3(i % 2 * 8 - 4, i / 2 * 8 - 4, 0));
         Solid("Tutorial Ball", maze, Color.red, new Vector3(-3, -3, 0));
         Solid("Tutorial Goal", maze, Color.green, new Vector3(3, 3, 0)).AddComponent<TutorialRoom1Goal>();
         GameObject canvas = Ui("Tutorial Labyrinth Canvas", root);
@@ -223,7 +221,7 @@ public static partial class Scenes
         control.root = root;
         control.tutorManual = manual;
         GameObject objects = Obj("Rotation Objects", root);
-        control.floor = Solid("Floor", objects, Grey);
+        control.floor = Solid("Floor", objects, Color.grey);
         Solid("Sign", objects, Color.white, new Vector3(0, 2, 5));
         control.ControlsHint = Picture("Manual Hint", Ui("Tutorial Rotation Canvas", root), "Hint Arrow").gameObject;
         Rotating(root, objects, null);
