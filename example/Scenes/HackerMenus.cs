@@ -70,7 +70,7 @@ public static partial class Scenes
         seed.Clear = Btn("Clear", canvas, seed.ClearSeedSelection, "Clear");
         seed.WrongInputText = Label("Wrong Input", canvas, "Wrong input. Enter one to three different rooms.");
         seed.panelForSeedControl = Ui("Seed Control Panel", canvas);
-        Label("Question", seed.panelForSeedControl, "Tell the Agent this symbol:");
+        Label("Question", seed.panelForSeedControl, "Is this the control symbol?");
         seed.controlSeedSymbolToCheck = Picture("Control Symbol", seed.panelForSeedControl);
         Btn("OK", seed.panelForSeedControl, seed.OnControlSeedOKClick, "OK");
         Btn("Wrong", seed.panelForSeedControl, seed.OnControlSeedWrongClick, "Wrong");
