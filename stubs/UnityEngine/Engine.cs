@@ -13,7 +13,6 @@ namespace UnityEngine
     internal sealed class SceneData
     {
         internal readonly string name;
-        internal bool loaded = true;
 
         internal SceneData(string name) { this.name = name; }
     }
@@ -56,7 +55,7 @@ namespace UnityEngine
         private static GameObject pressed;
 
         internal static SceneData ActiveSceneData = new SceneData("");
-        internal static readonly bool[] held = new bool[3], down = new bool[3], up = new bool[3];
+        internal static readonly bool[] held = new bool[3], up = new bool[3];
         internal static readonly HashSet<KeyCode> keysDown = new HashSet<KeyCode>();
         internal static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
         internal static Vector3 mousePosition;
@@ -94,7 +93,6 @@ namespace UnityEngine
             keysDown.Clear();
             axes.Clear();
             Array.Clear(held, 0, 3);
-            Array.Clear(down, 0, 3);
             Array.Clear(up, 0, 3);
             pendingSingle = null;
             awakeQueue = null;
@@ -149,7 +147,6 @@ namespace UnityEngine
             }
             Render();
             bool loaded = EndOfFrame();
-            Array.Clear(down, 0, 3);
             Array.Clear(up, 0, 3);
             keysDown.Clear();
             FrameCount++;
@@ -173,7 +170,6 @@ namespace UnityEngine
         public static void Press(int button)
         {
             held[button] = true;
-            down[button] = true;
             if (button == 0 && Pointed)
             {
                 pressed = Pointed;
@@ -190,7 +186,6 @@ namespace UnityEngine
                 GameObject target = pressed;
                 pressed = null;
                 Send(target, "OnMouseUp");
-                if (target == Pointed) Send(target, "OnMouseUpAsButton");
             }
         }
 
@@ -556,7 +551,6 @@ namespace UnityEngine
                     foreach (GameObject g in objects.ToArray())
                         if (g.transform.parentTransform == null && g.ownScene != keptScene) DestroyNow(g);
                     Forget();
-                    foreach (SceneData s in loadedScenes) s.loaded = false;
                     loadedScenes.Clear();
                     ActiveSceneData = scene;
                     levelLoadTime = (FrameCount + 1) * (double)FrameTime;
@@ -602,7 +596,6 @@ namespace UnityEngine
         internal static void Merge(SceneData source, SceneData destination)
         {
             foreach (GameObject g in Roots(source)) g.ownScene = destination;
-            source.loaded = false;
             loadedScenes.Remove(source);
         }
     }

@@ -10,7 +10,6 @@ namespace UnityEngine
         public static float time { get { return (float)Engine.Time; } }
         public static float deltaTime { get { return Engine.FrameTime; } }
         public static float timeSinceLevelLoad { get { return (float)(Engine.Time - Engine.levelLoadTime); } }
-        public static int frameCount { get { return Engine.FrameCount; } }
     }
 
     public enum KeyCode
@@ -26,8 +25,6 @@ namespace UnityEngine
 
         public static bool GetMouseButton(int button) { return Engine.held[button]; }
 
-        public static bool GetMouseButtonDown(int button) { return Engine.down[button]; }
-
         public static bool GetMouseButtonUp(int button) { return Engine.up[button]; }
 
         public static bool GetKeyDown(KeyCode key) { return Engine.keysDown.Contains(key); }
@@ -38,8 +35,6 @@ namespace UnityEngine
     public static class Debug
     {
         public static void Log(object message) { Engine.Log(message?.ToString() ?? "Null"); }
-
-        public static void LogWarning(object message) { Engine.Log(message?.ToString() ?? "Null"); }
 
         public static void LogError(object message) { Engine.Log(message?.ToString() ?? "Null"); }
     }

@@ -11,7 +11,6 @@ namespace UnityEngine.SceneManagement
         internal Scene(SceneData data) { this.data = data; }
 
         public string name { get { return data?.name; } }
-        public bool isLoaded { get { return data != null && data.loaded; } }
 
         public GameObject[] GetRootGameObjects() { return data == null ? new GameObject[0] : Engine.Roots(data); }
     }
