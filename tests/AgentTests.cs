@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
+using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
 using Xunit;
@@ -17,6 +18,16 @@ public class AgentTests
     private static string[] Hq(string slot, params string[] commands) => new[] { "click Agent", "click Play", "click " + slot }.Concat(commands).ToArray();
 
     private static string[] Screens(string output) => output.Split("> show").Skip(1).ToArray();
+
+    /// <summary>A save folder whose slot has the four levels below the top one finished, so HQ unlocks "Tiles 1".</summary>
+    private static string Unlocked()
+    {
+        string saves = Game.NewSaves();
+        Directory.CreateDirectory(Path.Combine(saves, "Slot0"));
+        foreach (string level in new[] { "Labyrinth 1", "Symbols 1", "Symbols 2", "ObjectPlacing 1" })
+            File.WriteAllText(Path.Combine(saves, "Slot0", "Mission1" + level + ".save"), "{\"SavedLevelFinished\":true}");
+        return saves;
+    }
 
     /// <summary>The stars shown in a screen of one HQ button.</summary>
     private static string Stars(string screen) => string.Join(",", new[] { "Finished", "No Mistake", "Time" }.Where(s => screen.Contains(s + " Star")));
@@ -55,7 +66,7 @@ public class AgentTests
     {
         string[] screens = Screens(Game.Play(Hq("Slot2", "show", "click Exit", "show")));
         Assert.Contains("--- HQ ---", screens[0]);
-        Assert.Contains("Top Button", screens[0]);
+        Assert.Contains("Tiles 1", screens[0]);
         Assert.Contains("--- MainMenuAgent ---", screens[1]);
         Assert.Contains("Slot0", Game.Play("click Agent", "click Play", "click Cancel", "click Play", "show"));
     }
@@ -64,13 +75,15 @@ public class AgentTests
     public void HqShowsEachLevelsStarsAndUnlocksTheTopButtonWhenAllButOneAreDone()
     {
         string saves = Game.NewSaves();
-        string seen = Game.PlayIn(saves, Hq("Slot0", "click Symbols 1", "show Cubes", "click Teleport", "click ObjectPlacing 1", "show Cubes"));
-        List<string> play = Hq("Slot0", "click Symbols 1").Concat(Turn(Screens(seen)[0], Triangles)).ToList();
-        play.AddRange(new[] { "click Teleport", "click ObjectPlacing 1", $"trigger \"{Cubes(Game.LastScreen(seen)).right}\" Validator", "click Teleport",
-            "click Labyrinth 1", "wait 200", "click Labyrinth Button", "click Teleport", "show", "click Tiles 1", "trigger Player Goal Console", "click Teleport", "show" });
+        string[] seen = Screens(Game.PlayIn(saves, Hq("Slot0", "click Symbols 1", "show Cubes", "click Teleport", "click Symbols 2", "show Cubes", "click Teleport",
+            "click ObjectPlacing 1", "show Cubes")));
+        List<string> play = Hq("Slot0", "click Symbols 1").Concat(Turn(seen[0], Triangles)).Append("click Teleport").Append("click Symbols 2").Concat(Turn(seen[1], Waves)).ToList();
+        play.AddRange(new[] { "click Teleport", "click ObjectPlacing 1", $"trigger \"{Cubes(seen[2]).right}\" Validator", "click Teleport", "show", "click Tiles 1", "show",
+            "click Labyrinth 1", "wait 200", "click Labyrinth Button", "click Teleport", "show" });
         string[] hq = Screens(Game.PlayIn(saves, play.ToArray()));
-        Assert.Contains("Top Button at (0.00, 3.00, 5.00) material=Top Button color=RGBA(0.500", hq[0]);
-        Assert.Contains("Top Button at (0.00, 3.00, 5.00) material=Top Button color=" + Green, hq[1]);
+        Assert.Contains("Tiles 1 at (0.00, 3.00, 5.00) material=Tiles 1 color=RGBA(0.500", hq[0]);
+        Assert.Contains("--- HQ ---", hq[1]);
+        Assert.Contains("Tiles 1 at (0.00, 3.00, 5.00) material=Tiles 1 color=" + Green, hq[2]);
         Assert.Equal("Finished,No Mistake", Stars(Game.PlayIn(saves, Hq("Slot0", "show Labyrinth 1"))));
     }
 
@@ -118,8 +131,8 @@ public class AgentTests
     public void DangerousTileRestartsWithANewPathAndTheFinishTileFinishes()
     {
         string[] prefix = Hq("Slot0", "click Tiles 1", "show");
-        string danger = Tiles(Game.LastScreen(Game.Play(prefix))).First(t => !t.safe).name;
-        string[] screens = Screens(Game.Play(prefix.Concat(new[] { "trigger Player " + danger, "show", "trigger Player Restart Console", "show",
+        string danger = Tiles(Game.LastScreen(Game.PlayIn(Unlocked(), prefix))).First(t => !t.safe).name;
+        string[] screens = Screens(Game.PlayIn(Unlocked(), prefix.Concat(new[] { "trigger Player " + danger, "show", "trigger Player Restart Console", "show",
             "trigger Player Goal Console", "show", "click Teleport", "show Tiles 1" }).ToArray()));
         Assert.Contains("Restart Console", screens[1]);
         Assert.DoesNotContain("radek", screens[1]);
@@ -184,10 +197,10 @@ public class AgentTests
     [Fact]
     public void TilesOfTheSafeColoursOfTheSymbolAndIndexAreSafeAndThePathReachesTheLastRow()
     {
-        string[] safe = Tiles(Game.LastScreen(Game.Play(Hq("Slot0", "click Tiles 1", "show")))).Where(t => t.safe).Select(t => t.name).ToArray();
+        string[] safe = Tiles(Game.LastScreen(Game.PlayIn(Unlocked(), Hq("Slot0", "click Tiles 1", "show")))).Where(t => t.safe).Select(t => t.name).ToArray();
         Assert.Contains(safe, t => t.StartsWith("radek 0"));
         Assert.Contains(safe, t => t.StartsWith("radek 4"));
-        string walked = Game.LastScreen(Game.Play(Hq("Slot0", "click Tiles 1", "trigger Player " + safe[0], "show")));
+        string walked = Game.LastScreen(Game.PlayIn(Unlocked(), Hq("Slot0", "click Tiles 1", "trigger Player " + safe[0], "show")));
         Assert.DoesNotContain("Restart Console", walked);
         Assert.Contains("Goal Console", walked);
     }

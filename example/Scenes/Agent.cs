@@ -38,14 +38,14 @@ public static partial class Scenes
         TeleporterControl panel = Obj("Mission Panel", null, new Vector3(0, 0, 5)).AddComponent<TeleporterControl>();
         panel.MissionName = AgentMission;
         panel.numberOfLevels = AgentLevels.Length;
-        for (int i = 0; i < AgentLevels.Length; i++) HqButton(AgentLevels[i], AgentLevels[i], panel, new Vector3(i * 2 - 4, 0, 0), true);
-        panel.topButton = HqButton("Top Button", "Equations 1", panel, new Vector3(0, 3, 0), false);
+        for (int i = 0; i < AgentLevels.Length - 1; i++) HqButton(AgentLevels[i], panel, new Vector3(i * 2 - 3, 0, 0), true);
+        panel.topButton = HqButton(AgentLevels[AgentLevels.Length - 1], panel, new Vector3(0, 3, 0), false);
         Solid("Exit", null, Color.red, new Vector3(7, 0, 5)).AddComponent<ExitButtonControl>().control = agent;
     }
 
-    private static TeleporterButtonControl HqButton(string name, string level, TeleporterControl panel, Vector3 at, bool open)
+    private static TeleporterButtonControl HqButton(string level, TeleporterControl panel, Vector3 at, bool open)
     {
-        GameObject g = Solid(name, panel.gameObject, open ? Color.blue : Color.grey, at);
+        GameObject g = Solid(level, panel.gameObject, open ? Color.blue : Color.grey, at);
         TeleporterButtonControl button = g.AddComponent<TeleporterButtonControl>();
         button.levelName = level;
         button.objectsRenderer = g.GetComponent<Renderer>();
