@@ -16,6 +16,15 @@ public static class Game
         return folder;
     }
 
+    /// <summary>A fresh save folder holding the hacker's Player1 with these points and purchases.</summary>
+    public static string Player1(int score, bool antivirus = false, bool scheme = false, bool light = false)
+    {
+        string saves = NewSaves();
+        File.WriteAllText(Path.Combine(saves, "Player1.txt"), "{\"PlayerName\":\"Player1\",\"PlayerScore\":" + score + ",\"AntivirusExists\":" + (antivirus ? "true" : "false")
+            + ",\"SchemeIsChangeable\":" + (scheme ? "true" : "false") + ",\"LightSchemeActive\":" + (light ? "true" : "false") + "}");
+        return saves;
+    }
+
     /// <summary>Starts at the main menu with a fresh save folder and types the commands.</summary>
     public static string Play(params string[] commands) { return PlayIn(NewSaves(), commands); }
 

@@ -5,14 +5,6 @@ public class HackerMenuTests
 {
     private static readonly string[] ToSeedWindow = { "click Hacker", "click Load game", "click Select 1" };
 
-    private static string Saves(int score, bool antivirus = false, bool scheme = false, bool light = false)
-    {
-        string saves = Game.NewSaves();
-        File.WriteAllText(Path.Combine(saves, "Player1.txt"), "{\"PlayerName\":\"Player1\",\"PlayerScore\":" + score + ",\"AntivirusExists\":" + (antivirus ? "true" : "false")
-            + ",\"SchemeIsChangeable\":" + (scheme ? "true" : "false") + ",\"LightSchemeActive\":" + (light ? "true" : "false") + "}");
-        return saves;
-    }
-
     private static string InSeedWindow(string saves, params string[] commands)
     {
         return Game.PlayIn(saves, Concat(ToSeedWindow, commands));
@@ -42,7 +34,7 @@ public class HackerMenuTests
     [Fact]
     public void SlotsShowPointsClearAndLoadPlayers()
     {
-        string saves = Saves(150);
+        string saves = Game.Player1(150);
         File.WriteAllText(Path.Combine(saves, "Player3.txt"), "{bad");
         string output = Game.PlayIn(saves, "click Hacker", "click Load game", "show Load Panel", "click Clear 1", "show Slot 1", "click Select 3", "show Player Panel");
         string[] screens = Game.Screens(output);
@@ -130,7 +122,7 @@ public class HackerMenuTests
     [Fact]
     public void PlayerPanelShowsNameAndScore()
     {
-        string screen = Game.LastScreen(InSeedWindow(Saves(150), "show Player Panel"));
+        string screen = Game.LastScreen(InSeedWindow(Game.Player1(150), "show Player Panel"));
         Assert.Contains("Player Name text=\"Player1\"", screen);
         Assert.Contains("Player Score text=\"Score: 150\"", screen);
     }
@@ -138,7 +130,7 @@ public class HackerMenuTests
     [Fact]
     public void ShopSellsAntivirusAndLightSchemeAndSavesThem()
     {
-        string saves = Saves(400);
+        string saves = Game.Player1(400);
         string[] screens = Game.Screens(InSeedWindow(saves, "click Shop", "click Buy antivirus", "show Shop Panel", "click Buy scheme", "show Canvas"));
         Assert.Contains("Points text=\"Your points: 250.\"", screens[0]);
         Assert.Contains("Antivirus State text=\"Already bought\"", screens[0]);
@@ -158,7 +150,7 @@ public class HackerMenuTests
     [InlineData(300, "Already bought", "Available to buy", true)]
     public void ShopOffersWhatThePointsCoverAndNotWhatIsOwned(int score, string antivirus, string scheme, bool owned)
     {
-        string screen = Game.LastScreen(InSeedWindow(Saves(score, owned), "click Shop", "show Shop Panel"));
+        string screen = Game.LastScreen(InSeedWindow(Game.Player1(score, owned), "click Shop", "show Shop Panel"));
         Assert.Contains("Antivirus State text=\"" + antivirus + "\"", screen);
         Assert.Contains("Scheme State text=\"" + scheme + "\"", screen);
         Assert.Contains(antivirus == "Available to buy" ? "Buy antivirus image=none button\n" : "Buy antivirus image=none button(disabled)", screen);
@@ -167,7 +159,7 @@ public class HackerMenuTests
     [Fact]
     public void SchemeDropdownSwitchesOnceBoughtAndASavedLightChoiceIsApplied()
     {
-        string saves = Saves(0, scheme: true, light: true);
+        string saves = Game.Player1(0, scheme: true, light: true);
         string[] screens = Game.Screens(InSeedWindow(saves, "show Canvas", "choose Scheme Dropdown 0", "show Canvas", "choose Scheme Dropdown 1", "show Canvas"));
         Assert.Contains("Background image=BackgroundSquaresSharpLight", screens[0]);
         Assert.Contains("Side Background image=BackgroundSquaresBigLight", screens[0]);
@@ -176,7 +168,7 @@ public class HackerMenuTests
         Assert.Contains("Top Line image=TopLine2 color=RGBA(0.000, 1.000, 0.000, 1.000)", screens[1]);
         Assert.Contains("Background image=BackgroundSquaresSharpLight", screens[2]);
         Assert.Contains("\"LightSchemeActive\":true", File.ReadAllText(Path.Combine(saves, "Player1.txt")));
-        string locked = Game.LastScreen(InSeedWindow(Saves(0), "choose Scheme Dropdown 1", "show Canvas"));
+        string locked = Game.LastScreen(InSeedWindow(Game.Player1(0), "choose Scheme Dropdown 1", "show Canvas"));
         Assert.Contains("Scheme Dropdown dropdown=0(disabled)", locked);
         Assert.Contains("Background image=BackgroundSquaresSharp color", locked);
     }
@@ -197,7 +189,7 @@ public class HackerMenuTests
         Assert.Contains("blue umbrella scale=(1.04, 1.04, 1.04) image=blue umbrella button", screens[2]);
         Assert.Contains("Levels Panel", screens[3]);
         Assert.Contains("blue umbrella image=blue umbrella button\n", screens[3]);
-        string hint = Game.LastScreen(InSeedWindow(Saves(150), "show Canvas"));
+        string hint = Game.LastScreen(InSeedWindow(Game.Player1(150), "show Canvas"));
         Assert.DoesNotContain("Controls Panel", hint);
     }
 }
