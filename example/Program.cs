@@ -216,7 +216,7 @@ public static class Program
     {
         if (!t.gameObject.activeSelf) return;
         StringBuilder line = new StringBuilder(new string(' ', depth * 2)).Append(t.name);
-        if (!(t is RectTransform)) line.Append(" at ").Append(t.position);
+        if (!(t is RectTransform) || t.localPosition != Vector3.zero) line.Append(" at ").Append(t.position);
         if (t.localScale != Vector3.one) line.Append(" scale=").Append(t.localScale);
         foreach (Component c in t.GetComponents<Component>())
         {

@@ -179,6 +179,7 @@ public class HackerMenuTests
         string[] screens = Game.Screens(InSeedWindow(Game.NewSaves(), "show Canvas", "click Close levels", "click Controls", "click Shop", "point Buy antivirus",
             "show Shop Panel", "point blue umbrella", "show Canvas", "point Seed Control", "click Levels", "show Canvas"));
         Assert.Contains("Levels Panel", screens[0]);
+        Assert.Contains("Level List text=\"blue umbrella\\nwhite umbrella\\nblue teapot\\nyellow umbrella\\nyellow sun\\ngreen sun\"", screens[0]);
         Assert.Contains("Controls Panel", screens[0]);
         Assert.Contains("Antivirus Explanation", screens[1]);
         Assert.DoesNotContain("Scheme Explanation", screens[1]);

@@ -102,7 +102,8 @@ public static partial class Scenes
         LevelControlHacker levels = control.AddComponent<LevelControlHacker>();
         levels.LevelButton = Btn("Levels", canvas, levels.ShowLevels, "Levels").gameObject;
         levels.LevelsPanel = Ui("Levels Panel", canvas);
-        Label("Level List", levels.LevelsPanel, string.Join("\n", SeedSymbols));
+        // Only the symbols that open a room (ListOfAllScenes.RoomsSimple), in the wing's order.
+        Label("Level List", levels.LevelsPanel, string.Join("\n", "blue umbrella", "white umbrella", "blue teapot", "yellow umbrella", "yellow sun", "green sun"));
         Btn("Close levels", levels.LevelsPanel, levels.OnLevelClick, "Close");
         ControlsHint(control, canvas);
     }

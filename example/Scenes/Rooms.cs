@@ -125,10 +125,15 @@ public static partial class Scenes
         for (int i = 0; i < 8; i++) matrix.pictures[i] = Texture("Eq " + i);
         matrix.firstRow = highlight.firstRow = new GameObject[16];
         matrix.firstColumn = highlight.firstColumn = new GameObject[16];
-        for (int i = 0; i < 16; i++)
+        for (int i = 0; i < 8; i++)
         {
-            matrix.firstRow[i] = Solid("Top " + (i + 1), root, Color.white, new Vector3(i - 7, 0, 9));
-            matrix.firstColumn[i] = Solid("Side " + (i + 1), root, Color.white, new Vector3(-9, 0, 7 - i));
+            // Row headers: beside the rows on the left, then again on the right.
+            matrix.firstRow[i] = Solid("Left " + (i + 1), root, Color.white, new Vector3(-9, 0, 7 - i));
+            matrix.firstRow[i + 8] = Solid("Right " + (i + 1), root, Color.white, new Vector3(2, 0, 7 - i));
+            // Column headers in groups of four: above and below columns 1-4, then columns 5-8.
+            int group = i / 4 * 8 + i % 4;
+            matrix.firstColumn[group] = Solid("Top " + (i + 1), root, Color.white, new Vector3(i - 7, 0, 9));
+            matrix.firstColumn[group + 4] = Solid("Bottom " + (i + 1), root, Color.white, new Vector3(i - 7, 0, -2));
         }
         GameObject[][] rows = new GameObject[8][];
         highlight.innerTable = new GameObject[64];
@@ -137,7 +142,8 @@ public static partial class Scenes
             rows[r] = new GameObject[8];
             for (int c = 0; c < 8; c++)
             {
-                GameObject cell = highlight.innerTable[r * 8 + c] = rows[r][c] = Solid("Cell " + (r + 1) + "-" + (c + 1), root, Color.white, new Vector3(c - 7, 0, 7 - r));
+                // The inner table holds the cells four to a row: columns 1-4 row by row, then columns 5-8.
+                GameObject cell = highlight.innerTable[c / 4 * 32 + r * 4 + c % 4] = rows[r][c] = Solid("Cell " + (r + 1) + "-" + (c + 1), root, Color.white, new Vector3(c - 7, 0, 7 - r));
                 cell.AddComponent<SimpleMatrixChange>().scriptSpecialHighLight = highlight;
             }
         }

@@ -8,7 +8,7 @@ public static partial class Scenes
     [Scene("WindowManager")]
     private static void WindowManager()
     {
-        Camera camera = MainCamera(new Vector3(0, 60, -70));
+        Camera camera = MainCamera(new Vector3(0, 30, -150));
         foreach (string effect in new[] { "Glitch Effect", "Noise Effect", "Wave Effect" })
             camera.gameObject.AddComponent<ShaderFunction>().shaderMat = Material(effect, Color.white);
         GameObject light = Obj("Overview Light", null, new Vector3(0, 50, 0));
