@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 
 /// <summary>
-///  Trigger oznamující dokončení místnosti agenta. Je na objektu úrovně vedle LevelData a SaveScript.
+///  Výsledek úrovně agenta: zapisuje chyby a hvězdy za dokončení a ukládá je. Je na objektu úrovně vedle LevelData a SaveScript.
 /// </summary>
 public class RoomFinished : MonoBehaviour {
 

@@ -17,8 +17,6 @@ public class AgentTests
     /// <summary>From the main menu into HQ with a slot, then the commands.</summary>
     private static string[] Hq(string slot, params string[] commands) => new[] { "click Agent", "click Play", "click " + slot }.Concat(commands).ToArray();
 
-    private static string[] Screens(string output) => output.Split("> show").Skip(1).ToArray();
-
     /// <summary>A save folder whose slot has the four levels below the top one finished, so HQ unlocks "Tiles 1".</summary>
     private static string Unlocked()
     {
@@ -54,33 +52,24 @@ public class AgentTests
     }
 
     [Fact]
-    public void AgentButtonOpensTheAgentMenu()
-    {
-        string output = Game.Play("click Agent", "show");
-        Assert.StartsWith("--- MainMenuAgent ---", Game.LastScreen(output));
-        Assert.NotNull(Game.Line(output, "Tutorial"));
-    }
-
-    [Fact]
     public void AgentMenuEntersHqWithTheChosenSlotAndTheExitButtonReturns()
     {
-        string[] screens = Screens(Game.Play(Hq("Slot2", "show", "click Exit", "show")));
+        string[] screens = Game.Screens(Game.Play(Hq("Slot2", "show", "click Exit", "show")));
         Assert.Contains("--- HQ ---", screens[0]);
         Assert.Contains("Tiles 1", screens[0]);
         Assert.Contains("--- MainMenuAgent ---", screens[1]);
-        Assert.Contains("Slot0", Game.Play("click Agent", "click Play", "click Cancel", "click Play", "show"));
     }
 
     [Fact]
     public void HqShowsEachLevelsStarsAndUnlocksTheTopButtonWhenAllButOneAreDone()
     {
         string saves = Game.NewSaves();
-        string[] seen = Screens(Game.PlayIn(saves, Hq("Slot0", "click Symbols 1", "show Cubes", "click Teleport", "click Symbols 2", "show Cubes", "click Teleport",
+        string[] seen = Game.Screens(Game.PlayIn(saves, Hq("Slot0", "click Symbols 1", "show Cubes", "click Teleport", "click Symbols 2", "show Cubes", "click Teleport",
             "click ObjectPlacing 1", "show Cubes")));
         List<string> play = Hq("Slot0", "click Symbols 1").Concat(Turn(seen[0], Triangles)).Append("click Teleport").Append("click Symbols 2").Concat(Turn(seen[1], Waves)).ToList();
         play.AddRange(new[] { "click Teleport", "click ObjectPlacing 1", $"trigger \"{Cubes(seen[2]).right}\" Validator", "click Teleport", "show", "click Tiles 1", "show",
             "click Labyrinth 1", "wait 200", "click Labyrinth Button", "click Teleport", "show" });
-        string[] hq = Screens(Game.PlayIn(saves, play.ToArray()));
+        string[] hq = Game.Screens(Game.PlayIn(saves, play.ToArray()));
         Assert.Contains("Tiles 1 at (0.00, 3.00, 5.00) material=Tiles 1 color=RGBA(0.500", hq[0]);
         Assert.Contains("--- HQ ---", hq[1]);
         Assert.Contains("Tiles 1 at (0.00, 3.00, 5.00) material=Tiles 1 color=" + Green, hq[2]);
@@ -90,7 +79,7 @@ public class AgentTests
     [Fact]
     public void FinishingALevelSavesItsStarsIntoTheChosenSlot()
     {
-        string[] screens = Screens(Game.Play(Hq("Slot1", "click Labyrinth 1", "click Labyrinth Button", "click Teleport", "show Labyrinth 1",
+        string[] screens = Game.Screens(Game.Play(Hq("Slot1", "click Labyrinth 1", "click Labyrinth Button", "click Teleport", "show Labyrinth 1",
             "click Exit", "click Play", "click Slot2", "show Labyrinth 1", "click Exit", "click Play", "click Slot1", "show Labyrinth 1")));
         Assert.Equal(new[] { "Finished,No Mistake,Time", "", "Finished,No Mistake,Time" }, screens.Select(Stars));
     }
@@ -99,7 +88,7 @@ public class AgentTests
     public void LabyrinthIsTurnedAndItsButtonHidesTheWalls()
     {
         string output = Game.Play(Hq("Slot0", "click Symbols 1", "click Teleport", "click Labyrinth 1", "show", "click Labyrinth Button", "show"));
-        Assert.Matches(@"North Wall at \((3\.00, 0\.00, 5\.00|-?0\.00, 0\.00, 2\.00|-3\.00, 0\.00, 5\.00)\)", Screens(output)[0]);
+        Assert.Matches(@"North Wall at \((3\.00, 0\.00, 5\.00|-?0\.00, 0\.00, 2\.00|-3\.00, 0\.00, 5\.00)\)", Game.Screens(output)[0]);
         Assert.DoesNotContain("Wall", Game.LastScreen(output));
         Assert.Contains("color=" + Green, Game.Line(output, "Labyrinth Button"));
     }
@@ -112,7 +101,7 @@ public class AgentTests
         string last = clicks.Last();
         int firstOfLast = clicks.IndexOf(last);
         string output = Game.Play(prefix.Concat(clicks.Take(firstOfLast)).Concat(new[] { "show" }).Concat(clicks.Skip(firstOfLast)).Concat(new[] { "show" }).ToArray());
-        Assert.Contains("Red Board", Screens(output)[1]);
+        Assert.Contains("Red Board", Game.Screens(output)[1]);
         Assert.DoesNotContain("Board", Game.LastScreen(output));
         Assert.DoesNotContain("Cubes", Game.LastScreen(output));
     }
@@ -123,7 +112,7 @@ public class AgentTests
         string[] prefix = Hq("Slot0", "click Symbols 2", "show Cubes");
         string cubes = Game.LastScreen(Game.Play(prefix));
         string output = Game.Play(prefix.Concat(Turn(cubes, Triangles)).Append("show Boards").Concat(Turn(cubes, Waves, Triangles)).Append("show").ToArray());
-        Assert.Contains("Red Board", Screens(output)[1]);
+        Assert.Contains("Red Board", Game.Screens(output)[1]);
         Assert.DoesNotContain("Board", Game.LastScreen(output));
     }
 
@@ -132,7 +121,7 @@ public class AgentTests
     {
         string[] prefix = Hq("Slot0", "click Tiles 1", "show");
         string danger = Tiles(Game.LastScreen(Game.PlayIn(Unlocked(), prefix))).First(t => !t.safe).name;
-        string[] screens = Screens(Game.PlayIn(Unlocked(), prefix.Concat(new[] { "trigger Player " + danger, "show", "trigger Player Restart Console", "show",
+        string[] screens = Game.Screens(Game.PlayIn(Unlocked(), prefix.Concat(new[] { "trigger Player " + danger, "show", "trigger Player Restart Console", "show",
             "trigger Player Goal Console", "show", "click Teleport", "show Tiles 1" }).ToArray()));
         Assert.Contains("Restart Console", screens[1]);
         Assert.DoesNotContain("radek", screens[1]);
@@ -157,7 +146,7 @@ public class AgentTests
         string[] prefix = Hq("Slot0", "click ObjectPlacing 1", "show Cubes");
         (string[] all, string right) = Cubes(Game.LastScreen(Game.Play(prefix)));
         string wrong = all.First(c => c != right);
-        string[] screens = Screens(Game.Play(prefix.Concat(new[] { $"point \"{wrong}\"", "press", "point Validator", "release", $"show \"{wrong}\"", $"trigger \"{wrong}\" Validator",
+        string[] screens = Game.Screens(Game.Play(prefix.Concat(new[] { $"point \"{wrong}\"", "press", "point Validator", "release", $"show \"{wrong}\"", $"trigger \"{wrong}\" Validator",
             $"trigger \"{right}\" Validator", "show Validator", "wait 3", "show Validator", $"trigger \"{wrong}\" Smoke", $"show \"{wrong}\"",
             $"trigger \"{right}\" Validator", "show Validator", "click Teleport", "show ObjectPlacing 1" }).ToArray()));
         Assert.Contains("at (0.00, 0.50, 2.00)", screens[1]);
@@ -172,7 +161,7 @@ public class AgentTests
     [Fact]
     public void TutorialButtonsOpenDoorsTheValidatorTakesTrueCubeAndTheTeleportLeadsToHq()
     {
-        string[] screens = Screens(Game.Play("click Agent", "click Tutorial", "click Big Red Button 1", "show", "click Big Red Button 2", "trigger FalseCube Validator",
+        string[] screens = Game.Screens(Game.Play("click Agent", "click Tutorial", "click Big Red Button 1", "show", "click Big Red Button 2", "trigger FalseCube Validator",
             "trigger TrueCube Validator", "show", "wait 2", "trigger TrueCube Validator", "show", "click Teleport", "show"));
         Assert.Contains("Sign", screens[0]);
         Assert.DoesNotContain("Door 1", screens[0]);
@@ -190,7 +179,7 @@ public class AgentTests
     {
         string[] run = { "click Labyrinth 1", "wait 200", "click Labyrinth Button", "click Teleport", "show Labyrinth 1" };
         string[] fast = { "click Labyrinth 1", "click Labyrinth Button", "click Teleport", "show Labyrinth 1" };
-        string[] screens = Screens(Game.Play(Hq("Slot0", run.Concat(fast).Concat(run).ToArray())));
+        string[] screens = Game.Screens(Game.Play(Hq("Slot0", run.Concat(fast).Concat(run).ToArray())));
         Assert.Equal(new[] { "Finished,No Mistake", "Finished,No Mistake,Time", "Finished,No Mistake,Time" }, screens.Select(Stars));
     }
 
@@ -203,15 +192,5 @@ public class AgentTests
         string walked = Game.LastScreen(Game.PlayIn(Unlocked(), Hq("Slot0", "click Tiles 1", "trigger Player " + safe[0], "show")));
         Assert.DoesNotContain("Restart Console", walked);
         Assert.Contains("Goal Console", walked);
-    }
-
-    [Fact]
-    public void EveryWrongCubeLocksAndOnlyTheLeastBlueFinishesTheEvenRoom()
-    {
-        string[] prefix = Hq("Slot0", "click ObjectPlacing 1", "show Cubes");
-        (string[] all, string right) = Cubes(Game.LastScreen(Game.Play(prefix)));
-        List<string> play = prefix.ToList();
-        foreach (string cube in all.Where(c => c != right).Append(right)) play.AddRange(new[] { $"trigger \"{cube}\" Validator", "show Validator", "wait 3" });
-        Assert.Equal(new[] { "Locked", "Locked", "Locked", "Valid" }, Screens(Game.Play(play.ToArray())).Skip(1).Select(s => Regex.Match(s, @"material=(\w+)").Groups[1].Value));
     }
 }

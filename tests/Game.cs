@@ -41,11 +41,11 @@ public static class Game
         return output.Split("\n--- ").Skip(1).Select(s => "--- " + s.Substring(0, s.IndexOf("\n---\n", StringComparison.Ordinal) + 1)).ToArray();
     }
 
-    /// <summary>The screen that the last "show" printed.</summary>
+    /// <summary>The screen that the last "show" printed; a single screen is its own last.</summary>
     public static string LastScreen(string output)
     {
         int start = output.LastIndexOf("\n--- ", StringComparison.Ordinal);
-        return start < 0 ? "" : output.Substring(start + 1);
+        return start < 0 ? output : output.Substring(start + 1);
     }
 
     /// <summary>The line of the last screen for that object's name.</summary>

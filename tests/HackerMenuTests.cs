@@ -1,4 +1,5 @@
 using System.IO;
+using System.Linq;
 using Xunit;
 
 public class HackerMenuTests
@@ -7,15 +8,7 @@ public class HackerMenuTests
 
     private static string InSeedWindow(string saves, params string[] commands)
     {
-        return Game.PlayIn(saves, Concat(ToSeedWindow, commands));
-    }
-
-    private static string[] Concat(string[] a, string[] b)
-    {
-        string[] all = new string[a.Length + b.Length];
-        a.CopyTo(all, 0);
-        b.CopyTo(all, a.Length);
-        return all;
+        return Game.PlayIn(saves, ToSeedWindow.Concat(commands).ToArray());
     }
 
     [Fact]
@@ -63,7 +56,7 @@ public class HackerMenuTests
     [Fact]
     public void HackerMainOpensTheSeedWindowAndStaysForTheWing()
     {
-        string output = Game.Play(Concat(ToSeedWindow, new[] { "show", "click yellow sun", "click Generate", "click OK", "show Hacker Main" }));
+        string output = Game.Play(ToSeedWindow.Concat(new[] { "show", "click yellow sun", "click Generate", "click OK", "show Hacker Main" }).ToArray());
         string[] screens = Game.Screens(output);
         Assert.StartsWith("--- InputSeedWindow ---", screens[0]);
         Assert.Contains("\nHacker Main at", screens[0]);
@@ -94,7 +87,7 @@ public class HackerMenuTests
     {
         string[] clicks = new string[symbols.Length];
         for (int i = 0; i < symbols.Length; i++) clicks[i] = "click " + symbols[i];
-        string screen = Game.LastScreen(InSeedWindow(Game.NewSaves(), Concat(clicks, new[] { "click Generate", "show Canvas" })));
+        string screen = Game.LastScreen(InSeedWindow(Game.NewSaves(), clicks.Concat(new[] { "click Generate", "show Canvas" }).ToArray()));
         Assert.Contains("Wrong Input text=", screen);
         Assert.DoesNotContain("Seed Control Panel", screen);
     }
@@ -114,7 +107,7 @@ public class HackerMenuTests
     {
         string[] clicks = new string[10];
         for (int i = 0; i < 10; i++) clicks[i] = "click green teapot";
-        string output = InSeedWindow(Game.NewSaves(), Concat(clicks, new[] { "show Board" }));
+        string output = InSeedWindow(Game.NewSaves(), clicks.Concat(new[] { "show Board" }).ToArray());
         Assert.Contains("Board 9 image=green teapot", Game.LastScreen(output));
         Assert.DoesNotContain("Exception", output);
     }

@@ -3,10 +3,13 @@ using Xunit;
 public class MainMenuTests
 {
     [Fact]
-    public void HackerButtonOpensTheHackerMenu()
+    public void HackerAndAgentButtonsOpenTheirMenus()
     {
-        string output = Game.Play("click Hacker", "show");
-        Assert.StartsWith("--- HackerMenu ---", Game.LastScreen(output));
-        Assert.Contains("Load game", Game.LastScreen(output));
+        string hacker = Game.LastScreen(Game.Play("click Hacker", "show"));
+        Assert.StartsWith("--- HackerMenu ---", hacker);
+        Assert.Contains("Load game", hacker);
+        string agent = Game.Play("click Agent", "show");
+        Assert.StartsWith("--- MainMenuAgent ---", Game.LastScreen(agent));
+        Assert.NotNull(Game.Line(agent, "Tutorial"));
     }
 }

@@ -434,16 +434,6 @@ namespace UnityEngine
                 if (c is MonoBehaviour && !c.destroyed) Call(c, name, args);
         }
 
-        internal static void Send(GameObject g, string name, object value, bool hasValue)
-        {
-            foreach (Component c in g.components.ToArray())
-                if (c is MonoBehaviour && !c.destroyed)
-                {
-                    if (hasValue) Call(c, name, value);
-                    else Call(c, name);
-                }
-        }
-
         internal static void LogException(Exception e)
         {
             StackFrame frame = new StackTrace(e).GetFrame(0);

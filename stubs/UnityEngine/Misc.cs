@@ -14,9 +14,7 @@ namespace UnityEngine
 
     public enum KeyCode
     {
-        None, Backspace, Tab, Return, Escape, Space, UpArrow, DownArrow, RightArrow, LeftArrow,
-        A, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
-        Alpha0, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9
+        Escape, Space
     }
 
     public static class Input
@@ -35,8 +33,6 @@ namespace UnityEngine
     public static class Debug
     {
         public static void Log(object message) { Engine.Log(message?.ToString() ?? "Null"); }
-
-        public static void LogError(object message) { Engine.Log(message?.ToString() ?? "Null"); }
     }
 
     public static class Application

@@ -24,12 +24,6 @@ namespace UnityEngine
 
         public static implicit operator bool(Object o) { return !(o is null) && !o.destroyed; }
 
-        public override bool Equals(object other) { return ReferenceEquals(this, other); }
-
-        public override int GetHashCode() { return base.GetHashCode(); }
-
-        public override string ToString() { return name + " (" + GetType().FullName + ")"; }
-
         public static void Destroy(Object obj) { Engine.Destroy(obj); }
 
         public static void DontDestroyOnLoad(Object target) { Engine.DontDestroyOnLoad(target); }
@@ -78,10 +72,6 @@ namespace UnityEngine
         {
             get { return active && !destroyed && (transform.parentTransform == null || transform.parentTransform.gameObject.activeInHierarchy); }
         }
-
-        public Scene scene { get { return new Scene(transform.root.gameObject.ownScene); } }
-
-        public GameObject() : this("New Game Object") { }
 
         public GameObject(string name, params Type[] components)
         {
@@ -135,10 +125,6 @@ namespace UnityEngine
 
         public bool CompareTag(string value) { return tag == value; }
 
-        public void SendMessage(string methodName) { Engine.Send(this, methodName, null, false); }
-
-        public void SendMessage(string methodName, object value) { Engine.Send(this, methodName, value, true); }
-
         public static GameObject Find(string name)
         {
             foreach (GameObject g in Engine.LiveObjects())
@@ -160,12 +146,10 @@ namespace UnityEngine
 
         public GameObject gameObject { get { return owner; } }
         public Transform transform { get { return owner.transform; } }
-        public override string name { get { return owner.name; } set { owner.name = value; } }
-        public string tag { get { return owner.tag; } set { owner.tag = value; } }
+        public override string name { get { return owner.name; } }
+        public string tag { get { return owner.tag; } }
 
         public T GetComponent<T>() { return owner.GetComponent<T>(); }
-
-        public Component GetComponent(Type type) { return owner.GetComponent(type); }
 
         public T[] GetComponents<T>() { return owner.GetComponents<T>(); }
 
@@ -188,10 +172,6 @@ namespace UnityEngine
             }
             return default(T);
         }
-
-        public void SendMessage(string methodName) { owner.SendMessage(methodName); }
-
-        public void SendMessage(string methodName, object value) { owner.SendMessage(methodName, value); }
     }
 
     public class Behaviour : Component

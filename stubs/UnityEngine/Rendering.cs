@@ -92,8 +92,6 @@ namespace UnityEngine
     public class Collision
     {
         public GameObject gameObject { get; private set; }
-        public Collider collider { get { return gameObject.GetComponent<Collider>(); } }
-        public Transform transform { get { return gameObject.transform; } }
 
         internal Collision(GameObject other) { gameObject = other; }
     }
@@ -102,7 +100,6 @@ namespace UnityEngine
     {
         public Collider collider { get; internal set; }
         public Transform transform { get { return collider ? collider.transform : null; } }
-        public Vector3 point { get; internal set; }
     }
 
     public static class Physics
@@ -115,7 +112,6 @@ namespace UnityEngine
             Collider collider = target ? target.GetComponent<Collider>() : null;
             if (!collider || !collider.enabled || !target.activeInHierarchy) return false;
             hitInfo.collider = collider;
-            hitInfo.point = target.transform.position;
             return true;
         }
     }

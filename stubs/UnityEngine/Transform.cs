@@ -42,7 +42,7 @@ namespace UnityEngine
         {
             Vector3 p = Quaternion.Inverse(rotation) * (point - position);
             Vector3 s = lossyScale;
-            return new Vector3(s.x == 0 ? 0 : p.x / s.x, s.y == 0 ? 0 : p.y / s.y, s.z == 0 ? 0 : p.z / s.z);
+            return new Vector3(p.x / s.x, p.y / s.y, p.z / s.z);
         }
 
         public void SetParent(Transform newParent) { SetParent(newParent, true); }
@@ -61,7 +61,7 @@ namespace UnityEngine
                 position = worldPosition;
                 rotation = worldRotation;
                 Vector3 ps = newParent == null ? Vector3.one : newParent.lossyScale;
-                localScale = new Vector3(ps.x == 0 ? 0 : worldScale.x / ps.x, ps.y == 0 ? 0 : worldScale.y / ps.y, ps.z == 0 ? 0 : worldScale.z / ps.z);
+                localScale = new Vector3(worldScale.x / ps.x, worldScale.y / ps.y, worldScale.z / ps.z);
             }
             if (newParent != null && newParent.gameObject.asset != gameObject.asset) Engine.SetAsset(gameObject, newParent.gameObject.asset);
             if (gameObject.activeInHierarchy) Engine.ActiveChanged(gameObject, true);
@@ -71,13 +71,6 @@ namespace UnityEngine
         {
             if (index < 0 || index >= children.Count) throw new UnityException("Transform child out of bounds");
             return children[index];
-        }
-
-        public Transform Find(string childName)
-        {
-            foreach (Transform child in children)
-                if (child.name == childName) return child;
-            return null;
         }
 
         public void Rotate(Vector3 eulers) { localRotation = localRotation * Quaternion.Euler(eulers); }

@@ -29,8 +29,6 @@ namespace UnityEngine.Events
 
         public void AddListener(UnityAction<T0> call) { listeners.Add(call); }
 
-        public void RemoveAllListeners() { listeners.Clear(); }
-
         public void Invoke(T0 arg0)
         {
             foreach (UnityAction<T0> call in listeners.ToArray()) call(arg0);
@@ -80,7 +78,7 @@ namespace UnityEngine.UI
     {
         public class ButtonClickedEvent : UnityEvent { }
 
-        public ButtonClickedEvent onClick { get; set; } = new ButtonClickedEvent();
+        public ButtonClickedEvent onClick { get; } = new ButtonClickedEvent();
     }
 
     public class Dropdown : Selectable
@@ -89,8 +87,8 @@ namespace UnityEngine.UI
 
         private int selected;
 
-        public DropdownEvent onValueChanged { get; set; } = new DropdownEvent();
-        public List<string> options { get; set; } = new List<string>();
+        public DropdownEvent onValueChanged { get; } = new DropdownEvent();
+        public List<string> options { get; } = new List<string>();
 
         /// <summary>Setting a new value fires onValueChanged.</summary>
         public int value
