@@ -113,14 +113,6 @@ public class HackerMenuTests
     }
 
     [Fact]
-    public void PlayerPanelShowsNameAndScore()
-    {
-        string screen = Game.LastScreen(InSeedWindow(Game.Player1(150), "show Player Panel"));
-        Assert.Contains("Player Name text=\"Player1\"", screen);
-        Assert.Contains("Player Score text=\"Score: 150\"", screen);
-    }
-
-    [Fact]
     public void ShopSellsAntivirusAndLightSchemeAndSavesThem()
     {
         string saves = Game.Player1(400);

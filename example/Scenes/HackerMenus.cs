@@ -125,12 +125,11 @@ public static partial class Scenes
     }
 
     /// <summary>The controls hint panel with the button that toggles it.</summary>
-    public static ControlsHintPanel ControlsHint(GameObject control, GameObject canvas)
+    public static void ControlsHint(GameObject control, GameObject canvas)
     {
         ControlsHintPanel hint = control.AddComponent<ControlsHintPanel>();
         hint.panelWithControls = Label("Controls Panel", canvas, "Click a room to open it. Scroll to zoom, right-drag to turn.").gameObject;
         Btn("Controls", canvas, hint.OnPanelButtonClick, "Controls");
-        return hint;
     }
 
     /// <summary>Symbol buttons named and drawn as their symbols, scaling while hovered.</summary>

@@ -21,11 +21,9 @@ public static partial class Scenes
 
     private static GameObject Room(string manual) { return Room(manual, out _); }
 
-    private static GameObject Prefab(GameObject g) { return Engine.AsPrefab(g); }
-
-    private static Button[] Buttons(GameObject parent, string[] names, Func<string, UnityEngine.Events.UnityAction> click = null)
+    private static Button[] Buttons(GameObject parent, string[] names)
     {
-        return Array.ConvertAll(names, n => Btn(n, parent, click?.Invoke(n), null, n));
+        return Array.ConvertAll(names, n => Btn(n, parent, null, null, n));
     }
 
     [Scene("Labyrinth 1 Hacker")]
@@ -51,11 +49,11 @@ public static partial class Scenes
         loading.infoText = Label("Info Text", loading.panelWithInfo);
         Btn("Hide Info", loading.panelWithInfo, loading.HidePanelWithInfo, "OK");
 
-        GameObject sphere = Prefab(Solid("Sphere", null, Color.white));
-        GameObject goal = Prefab(Solid("Goal", null, Color.white));
+        GameObject sphere = Engine.AsPrefab(Solid("Sphere", null, Color.white));
+        GameObject goal = Engine.AsPrefab(Solid("Goal", null, Color.white));
         goal.AddComponent<SphereCollision>();
-        GameObject barrier = Prefab(Solid("Barrier", null, Color.black)), wall = Prefab(Solid("Wall", null, Color.grey));
-        GameObject maze = Prefab(Obj("Maze")), unit = Prefab(Obj("Unit"));
+        GameObject barrier = Engine.AsPrefab(Solid("Barrier", null, Color.black)), wall = Engine.AsPrefab(Solid("Wall", null, Color.grey));
+        GameObject maze = Engine.AsPrefab(Obj("Maze")), unit = Engine.AsPrefab(Obj("Unit"));
         string[] colours = { "Red", "Green", "Blue", "Yellow" };
         GameObject[] labyrinths = new GameObject[4];
         for (int i = 0; i < 4; i++)
@@ -181,13 +179,13 @@ public static partial class Scenes
         TilesGeneration tiles = root.AddComponent<TilesGeneration>();
         tiles.root = root;
         tiles.xSize = tiles.ySize = 4;
-        tiles.mainPlanePrefab = Prefab(Obj("Board"));
-        tiles.tilePrefab = Prefab(Solid("Tile", null, Color.white));
+        tiles.mainPlanePrefab = Engine.AsPrefab(Obj("Board"));
+        tiles.tilePrefab = Engine.AsPrefab(Solid("Tile", null, Color.white));
         tiles.circuitObjects = Array.ConvertAll(new[] { "Circle", "Line", "Corner" }, n =>
         {
             GameObject circuit = Obj(n + " Circuit");
             for (int i = 1; i <= 3; i++) Solid("Part " + i, circuit, Color.white, new Vector3(0, 0, -0.1f * i));
-            return Prefab(circuit);
+            return Engine.AsPrefab(circuit);
         });
         GameObject canvas = Ui("Tiles Canvas", root);
         tiles.panelWithSymbols = Panel("Symbol Choice", canvas, "Choose the symbol on the Agent's wall.");

@@ -94,9 +94,9 @@ public static partial class Scenes
     }
 
     /// <summary>A UI panel with its background and an optional text.</summary>
-    private static GameObject Panel(string name, GameObject parent, string text, string sprite = "BackgroundSquaresBig")
+    private static GameObject Panel(string name, GameObject parent, string text)
     {
-        GameObject panel = Picture(name, parent, sprite).gameObject;
+        GameObject panel = Picture(name, parent, "BackgroundSquaresBig").gameObject;
         if (text != null) Label("Text", panel, text);
         return panel;
     }
