@@ -32,9 +32,9 @@ public class MatrixSpecialHighlight : MonoBehaviour
                 if (symbol == innerTable[i])
                 {
                     // Assumes the inner table is laid out four per row; for example, i = 6 gives
-                    // row 1 and column 2.
+                    // row 1 and column 2. From i = 32 on, the cells lie under the headers from firstColumn[8].
                     indexRow = i / 4;
-                    indexColumn = i % 4;
+                    indexColumn = i / 32 * 8 + i % 4;
                     EnableEmmision(firstRow[indexRow]);
                     EnableEmmision(firstColumn[indexColumn]);
                     break;
