@@ -48,7 +48,7 @@ public class HackerLoadScenes : MonoBehaviour
 
         // Starting at minus half the total length centres the row; lengths 10, 20, 30 give 60 and
         // a start at -30.
-        position.x = - wingLength/2;
+        position.x = - wingLength/2f;
         // The mission time is the sum of the section times and overwrites HackerMain's value.
         FindObjectOfType<HackerMain>().totalTime = totalTime;
 

@@ -112,7 +112,7 @@ public static partial class Scenes
             Solid(planes[i], root, colours[i], new Vector3(i % 2 * 10 - 5, 0, i / 2 * 10 - 5)).AddComponent<FloorInteract>().InputPanel = panel;
     }
 
-    [Scene("Equations 2 Hacker")]
+    [Scene("Equations 1 Hacker")]
     private static void EquationsRoom()
     {
         GameObject root = Room("Equations Manual");
