@@ -81,8 +81,8 @@ public class ListOfAllScenes : MonoBehaviour {
 		Rooms[count] = new Section("Symbols 2", 20, 20, 0, timeBetweenLevels, "blue teapot");
 		RoomsSimple[count] = new Section("Symbols 2 Hacker", 20, 20, 0, timeBetweenLevels, "blue teapot");
 		count++;
-		Rooms[count] = new Section("Equations 1", 20, 20, 0, 120, "yellow umbrella");
-		RoomsSimple[count] = new Section("Equations 1 Hacker", 20, 20, 1, 120, "yellow umbrella");
+		Rooms[count] = new Section("Equations 1", 20, 20, 0, timeBetweenLevels, "yellow umbrella");
+		RoomsSimple[count] = new Section("Equations 1 Hacker", 20, 20, 1, timeBetweenLevels, "yellow umbrella");
 		count++;
 		Rooms[count] = new Section("ObjectPlacing 1", 20, 20, 0, timeBetweenLevels, "yellow sun");
 		RoomsSimple[count] = new Section("ObjectPlacing 1 Hacker", 20, 20, 1, timeBetweenLevels, "yellow sun");
