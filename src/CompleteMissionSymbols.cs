@@ -40,7 +40,6 @@ public class CompleteMissionSymbols : MonoBehaviour
         string symbolToCheck = seedTable.FloatToCheckName(seed);
 
         //get time:
-        float timeLeft = MainHackerScene.totalTime;
         // The score bonus uses the countdown's remaining time, not HackerMain's starting total.
         float time = EndMissionScript.countdown.totalTime;
 

@@ -70,8 +70,7 @@ public class Countdown : MonoBehaviour
     /// </summary>
     private int GetRandomInt(float total)
     {
-        int random = (int)((total / 4) + Random.Range(0f, total/3));
-        return random;
+        return (int)((total / 4) + Random.Range(0f, total/3));
     }
 
     void Update()

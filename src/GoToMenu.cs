@@ -12,7 +12,7 @@ public class GoToMenu : MonoBehaviour {
     public void OnMenuButtonClick(){
 	    
 	    //Reference na levelData.
-        GameObject levelDataObject = FindObjectOfType<PlayerInfoControl>().transform.gameObject;
+        GameObject levelDataObject = FindObjectOfType<PlayerInfoControl>().gameObject;
         
         //Zrušení window singletonů, aby při dalším spuštění mohly být vytvořeny nové.
         Destroy(FindObjectOfType<PlayerInfoControl>());

@@ -35,9 +35,7 @@ public class HackerLoadScenes : MonoBehaviour
 
     private void LoadRooms()
     {
-        int i = wing.Length;
-        roomsLoaded = i;
-        int j = 0;
+        roomsLoaded = wing.Length;
         Vector3 position = new Vector3(0,0,0);
         int wingLength = 0;
         foreach (ListOfAllScenes.Section sec in wing)
@@ -52,7 +50,7 @@ public class HackerLoadScenes : MonoBehaviour
         // The mission time is the sum of the section times and overwrites HackerMain's value.
         FindObjectOfType<HackerMain>().totalTime = totalTime;
 
-        for (; j < i; j++)
+        for (int j = 0; j < wing.Length; j++)
         {
             string currentName = wing[j].getName();
             int currentLength = wing[j].getLength();
@@ -75,12 +73,7 @@ public class HackerLoadScenes : MonoBehaviour
 
         SceneManager.LoadScene(roomName, LoadSceneMode.Additive);
 
-        bool isScene = true;
-        while (isScene)
-        {
-            isScene = false;
-            yield return null;
-        }
+        yield return null;
 
         Scene loadedScene = SceneManager.GetSceneByName(roomName);
         Scene mainScene = SceneManager.GetActiveScene();
@@ -88,11 +81,11 @@ public class HackerLoadScenes : MonoBehaviour
         GameObject[] objs = loadedScene.GetRootGameObjects();
         // Prefers a root object named "Root" and falls back to the first root object otherwise.
         GameObject loadedSceneRoot = objs[0];
-        foreach(GameObject var in objs)
+        foreach(GameObject rootObject in objs)
         {
-            if(var.name.Equals("Root"))
+            if(rootObject.name.Equals("Root"))
             {
-                loadedSceneRoot = var;
+                loadedSceneRoot = rootObject;
             }
         }
 
@@ -102,8 +95,8 @@ public class HackerLoadScenes : MonoBehaviour
         SceneManager.MergeScenes(loadedScene, mainScene);
         rootOfSceneTransform.SetParent(sceneParent.transform);    
 
-        rootOfSceneTransform.transform.position = origin.transform.position;
-        rootOfSceneTransform.transform.position += position;
+        rootOfSceneTransform.position = origin.transform.position;
+        rootOfSceneTransform.position += position;
         rootOfSceneTransform.Rotate(rotation);
         MainHackerScene.AddScene(loadedSceneRoot);
 

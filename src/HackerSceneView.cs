@@ -146,11 +146,8 @@ public class HackerSceneView : MonoBehaviour
                     LightForWholeLevelView.SetActive(false);
                 }
 
-                Camera.main.fieldOfView = initZoom;
-                var fov = initZoom;
                 // The close-up narrows the field of view by 30 degrees from the starting value.
-                fov = fov - 30;
-                Camera.main.fieldOfView = fov;
+                Camera.main.fieldOfView = initZoom - 30;
 
 
                 //change camera view to more close:

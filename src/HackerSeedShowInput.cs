@@ -72,7 +72,7 @@ public class HackerSeedShowInput : MonoBehaviour
         {
             // The closure captures both the button's name and its whole pack, so a click looks up
             // the sprite only among buttons of the active mode.
-            btn.GetComponent<Button>().onClick.AddListener(() => ClickButton(btn.name, b));
+            btn.onClick.AddListener(() => ClickButton(btn.name, b));
         }
     }
 
@@ -152,7 +152,7 @@ public class HackerSeedShowInput : MonoBehaviour
     /// <returns>The value from the table, 0 if the symbol is not found</returns>
     private float TranslateSymbolFromTable(string symbolName)
     {
-        float controlSeed = (float)0.0;
+        float controlSeed = 0f;
         // A linear scan over the keys; an unknown symbol contributes 0 to the control sum.
         foreach (string key in TableSeedToNumber.symbolsToNumbers.Keys)
         {

@@ -92,7 +92,7 @@ public class LabyrinthGeneration : MonoBehaviour
         float rotationvalue = sign * 160;
         if (!rootCollider.enabled && Labyrinth != null && !manualIsActive)
         {
-            Vector3 rotationDirection = new Vector3(0, 0, -Input.GetAxis("Vertical") * (-rotationvalue) * Time.deltaTime); ;
+            Vector3 rotationDirection = new Vector3(0, 0, -Input.GetAxis("Vertical") * (-rotationvalue) * Time.deltaTime);
             Labyrinth.transform.Rotate(rotationDirection);
 
             // Mouse drag only takes the sign of horizontal movement, so any drag speed turns the

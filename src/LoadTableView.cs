@@ -53,12 +53,12 @@ public class LoadTableView : MonoBehaviour
             if (players[i].PlayerScore > 0)
             {
                 SlotUsedOrFree[i].text = "Used slot";
-                SlotUsedOrFree[i].GetComponent<Text>().color = Color.red;
+                SlotUsedOrFree[i].color = Color.red;
             }
             else{
                 
                 SlotUsedOrFree[i].text = "Free slot";
-                SlotUsedOrFree[i].GetComponent<Text>().color = Color.green;
+                SlotUsedOrFree[i].color = Color.green;
                 buttonsClear[i].interactable = false;
             }
         }
@@ -77,7 +77,7 @@ public class LoadTableView : MonoBehaviour
         // Clearing keeps the file but writes score 0 with all purchases reset to false.
         players[index].PlayerScore = 0;
         SlotUsedOrFree[index].text = "Free slot";
-        SlotUsedOrFree[index].GetComponent<Text>().color = Color.green;
+        SlotUsedOrFree[index].color = Color.green;
         buttonsClear[index].interactable = false;
         Scores[index].text = "0 points";
         SaveLoadGame.SavePlayerInfo(players[index].PlayerName,players[index].PlayerScore, false,false,false);

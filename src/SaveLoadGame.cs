@@ -37,8 +37,7 @@ public static class SaveLoadGame
         {
             try
             {
-                PlayerStruct player = JsonUtility.FromJson<PlayerStruct>(File.ReadAllText(path));
-                return player;
+                return JsonUtility.FromJson<PlayerStruct>(File.ReadAllText(path));
             }
             catch (System.ArgumentException)
             {

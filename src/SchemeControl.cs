@@ -48,7 +48,6 @@ public class SchemeControl : MonoBehaviour
     /// </summary>
     public void OnDropDownChange()
     {
-        dropdownScheme = dropdownScheme.GetComponent<Dropdown>();
         if (dropdownScheme.value == 0)
         {
             ChangeSchemeToDark(player);
@@ -74,7 +73,7 @@ public class SchemeControl : MonoBehaviour
                 // become light sharp, everything else light big.
                 if (currentSprite.name == "TopLine2")
                 {
-                    bg.GetComponent<Image>().color = Color.white; ;
+                    bg.GetComponent<Image>().color = Color.white;
                 }
                 else if (currentSprite == DarkBackgroundSquaresSharp || currentSprite == LightBackgroundSquaresSharp)
                 {
@@ -106,7 +105,7 @@ public class SchemeControl : MonoBehaviour
                 Sprite currentSprite = bg.GetComponent<Image>().sprite;
                 if (currentSprite.name == "TopLine2")
                 {
-                    bg.GetComponent<Image>().color = Color.green; ;
+                    bg.GetComponent<Image>().color = Color.green;
                 }
                 else if (currentSprite == LightBackgroundSquaresSharp)
                 {

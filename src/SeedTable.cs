@@ -33,18 +33,14 @@ public class SeedTable : MonoBehaviour
     public string FloatToCheckName(float number)
     {
         // With 9 entries, an input of 2 gives 6 % 9 = 6, so index 6.
-        float count = ((number * 3) % symbolsToNumbers.Count);
-        int index = (int)count;
-        return GetKey(index);
+        return GetKey((int)(number * 3 % symbolsToNumbers.Count));
     }
 
     private int FloatToIndex(float number)
     {
         // With 9 entries, 12.5 % 9 = 3.5 truncates to index 3. A negative input gives a negative
         // index, which no key matches.
-        float count = (number % symbolsToNumbers.Count);
-        int index = (int)count;
-        return index;
+        return (int)(number % symbolsToNumbers.Count);
     }
 
     /// <summary>

@@ -53,12 +53,12 @@ public class Shopping : MonoBehaviour
         {
             AntivirusBuyButton.interactable = true;
             boughtIndicationAntivirus.text = availableString;
-            boughtIndicationAntivirus.GetComponent<Text>().color = Color.yellow;
+            boughtIndicationAntivirus.color = Color.yellow;
             if (playersCurrScore >= CostScheme)
             {
                 SchemeBuyButton.interactable = true;
                 boughtIndicationScheme.text = availableString;
-                boughtIndicationScheme.GetComponent<Text>().color = Color.yellow;
+                boughtIndicationScheme.color = Color.yellow;
             }
         }
         // The "too expensive" branches run after the "available" ones and override them per item;
@@ -66,13 +66,13 @@ public class Shopping : MonoBehaviour
         if (playersCurrScore < CostAntivirus)
         {
             boughtIndicationAntivirus.text = expensiveString;
-            boughtIndicationAntivirus.GetComponent<Text>().color = Color.white;
+            boughtIndicationAntivirus.color = Color.white;
             AntivirusBuyButton.interactable = false;
         }
         if (playersCurrScore < CostScheme)
         {
             boughtIndicationScheme.text = expensiveString;
-            boughtIndicationScheme.GetComponent<Text>().color = Color.white;
+            boughtIndicationScheme.color = Color.white;
             SchemeBuyButton.interactable = false;
         }
         // Ownership is applied last so an item already bought shows as bought and stays disabled
@@ -138,7 +138,7 @@ public class Shopping : MonoBehaviour
     private void SetTextBought(Text textIndication, Button buttonBuy)
     {
         textIndication.text = "Already bought";
-        textIndication.GetComponent<Text>().color = Color.green;
+        textIndication.color = Color.green;
         buttonBuy.interactable = false;
     }
 

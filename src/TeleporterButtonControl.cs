@@ -110,8 +110,7 @@ public class TeleporterButtonControl : MonoBehaviour {
 	/// </summary>
 	public void OnMouseDown(){
 		if(_isActivated){
-			string level = levelName;
-			SceneManager.LoadScene(level, LoadSceneMode.Single);
+			SceneManager.LoadScene(levelName, LoadSceneMode.Single);
 		}
 	}
 

@@ -210,7 +210,7 @@ public class TilesGeneration : MonoBehaviour {
     {
         // The tile's first child is the circuit object; one of its children is recoloured at
         // random.
-        Transform obj = objectOnTile.GetChild(0).transform.GetChild(UnityEngine.Random.Range(0, objectOnTile.GetChild(0).transform.childCount));
+        Transform obj = objectOnTile.GetChild(0).GetChild(UnityEngine.Random.Range(0, objectOnTile.GetChild(0).childCount));
         Material colorOfObj = obj.GetComponent<Renderer>().material;
         Color previousColor = colorOfObj.color;
         Color newColor = possibleColorsOfObjects[UnityEngine.Random.Range(0, possibleColorsOfObjects.Length)];

@@ -32,7 +32,7 @@ public class UseShader : MonoBehaviour
             {
                 AntivirusON = true;
                 AntivirusDetectedText.text = "FOUND";
-                AntivirusDetectedText.GetComponent<Text>().color = Color.green;
+                AntivirusDetectedText.color = Color.green;
                 AntivirusWarningText.text = "System is protected.";
             }
             else
