@@ -11,14 +11,14 @@ public class GoToMenu : MonoBehaviour {
     /// </summary>
     public void OnMenuButtonClick(){
 	    
-	    //Reference na levelData.
-        GameObject levelDataObject = FindObjectOfType<PlayerInfoControl>().gameObject;
+	    //Reference na objekt PlayerInfoControl.
+        GameObject playerInfoObject = FindObjectOfType<PlayerInfoControl>().gameObject;
         
         //Zrušení window singletonů, aby při dalším spuštění mohly být vytvořeny nové.
         Destroy(FindObjectOfType<PlayerInfoControl>());
         // Destroying the GameObject removes the PlayerInfoControl too, so a fresh one can be
         // created next time.
-        Destroy(levelDataObject);
+        Destroy(playerInfoObject);
         Destroy(FindObjectOfType<HackerMain>().gameObject);
 
         //Načtení menu.

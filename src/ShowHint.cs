@@ -9,10 +9,6 @@ public class ShowHint : MonoBehaviour
     bool done;
     public GameObject CanvasHint;
 
-    public ShowHint(){
-
-    }
-
     void Start()
     {
         col = root.GetComponent<BoxCollider>();

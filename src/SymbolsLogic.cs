@@ -65,7 +65,7 @@ public class SymbolsLogic : MonoBehaviour {
 	public void CheckSymbols() {
 		
 		//Předpokládáme, že je zvolen správný symbol.
-		bool flag = true;
+		bool allCorrect = true;
 
 		ChosenObjects[0] = yellow.GetComponent<InputBoardScript>().nameOfChosenSymbol;
 		ChosenObjects[1] = blue.GetComponent<InputBoardScript>().nameOfChosenSymbol;
@@ -74,45 +74,45 @@ public class SymbolsLogic : MonoBehaviour {
 
 		// Reads the texture name on the first child of the active cube; each active cube needs a
 		// child with a renderer and texture.
-		string v1 = ActiveYellow.GetComponent<SymbolActivation>().activeSymbols.transform.GetChild(0).GetComponent<Renderer>().material.mainTexture.name;
-		string v2 = ActiveBlue.GetComponent<SymbolActivation>().activeSymbols.transform.GetChild(0).GetComponent<Renderer>().material.mainTexture.name;
-		string v3 = ActiveGreen.GetComponent<SymbolActivation>().activeSymbols.transform.GetChild(0).GetComponent<Renderer>().material.mainTexture.name;
-		string v4 = ActiveRed.GetComponent<SymbolActivation>().activeSymbols.transform.GetChild(0).GetComponent<Renderer>().material.mainTexture.name;
+		string yellowSymbol = ActiveYellow.GetComponent<SymbolActivation>().activeSymbols.transform.GetChild(0).GetComponent<Renderer>().material.mainTexture.name;
+		string blueSymbol = ActiveBlue.GetComponent<SymbolActivation>().activeSymbols.transform.GetChild(0).GetComponent<Renderer>().material.mainTexture.name;
+		string greenSymbol = ActiveGreen.GetComponent<SymbolActivation>().activeSymbols.transform.GetChild(0).GetComponent<Renderer>().material.mainTexture.name;
+		string redSymbol = ActiveRed.GetComponent<SymbolActivation>().activeSymbols.transform.GetChild(0).GetComponent<Renderer>().material.mainTexture.name;
 		
 		//Začlenění nastavení
 		if(symbolsPack.Equals("triangles")){
-			// Indexing the table throws if v1 is not a key, so every possible cube texture name
+			// Indexing the table throws if yellowSymbol is not a key, so every possible cube texture name
 			// must appear in both tables.
-			if(ChosenObjects[0] != translationTableScript.SymbolsTriangles[v1]){
-				flag = false;
+			if(ChosenObjects[0] != translationTableScript.SymbolsTriangles[yellowSymbol]){
+				allCorrect = false;
 			}
-			if(ChosenObjects[1] != translationTableScript.SymbolsTriangles[v2]){
-				flag = false;
+			if(ChosenObjects[1] != translationTableScript.SymbolsTriangles[blueSymbol]){
+				allCorrect = false;
 			}
-			if(ChosenObjects[2] != translationTableScript.SymbolsTriangles[v3]){
-				flag = false;
+			if(ChosenObjects[2] != translationTableScript.SymbolsTriangles[greenSymbol]){
+				allCorrect = false;
 			}
-			if(ChosenObjects[3] != translationTableScript.SymbolsTriangles[v4]){
-				flag = false;
+			if(ChosenObjects[3] != translationTableScript.SymbolsTriangles[redSymbol]){
+				allCorrect = false;
 			}
 		}
 		else{
-			if(ChosenObjects[0] != translationTableScript.SymbolsWaves[v1]){
-				flag = false;
+			if(ChosenObjects[0] != translationTableScript.SymbolsWaves[yellowSymbol]){
+				allCorrect = false;
 			}
-			if(ChosenObjects[1] != translationTableScript.SymbolsWaves[v2]){
-				flag = false;
+			if(ChosenObjects[1] != translationTableScript.SymbolsWaves[blueSymbol]){
+				allCorrect = false;
 			}
-			if(ChosenObjects[2] != translationTableScript.SymbolsWaves[v3]){
-				flag = false;
+			if(ChosenObjects[2] != translationTableScript.SymbolsWaves[greenSymbol]){
+				allCorrect = false;
 			}
-			if(ChosenObjects[3] != translationTableScript.SymbolsWaves[v4]){
-				flag = false;
+			if(ChosenObjects[3] != translationTableScript.SymbolsWaves[redSymbol]){
+				allCorrect = false;
 			}
 		}
 		
 		//Pokud je vše správně, vyvolá se trigger o dokončení jedné místnosti.
-		if (flag){
+		if (allCorrect){
 			// Disabling this object afterwards stops later arrow clicks from calling Finished
 			// again.
 			allCubes.SetActive(false);

@@ -166,25 +166,25 @@ public class TilesGeneration : MonoBehaviour {
     void MakeDifferentPlane()
     {
         // pick two random fields on a plane
-        int x1y1 = 0;
-        int x1y2 = 0;
-        while (x1y1 == x1y2)
+        int firstTile = 0;
+        int secondTile = 0;
+        while (firstTile == secondTile)
         {
-			x1y1 = UnityEngine.Random.Range(0, xSize * ySize);
-			x1y2 = UnityEngine.Random.Range(0, xSize * ySize);
+			firstTile = UnityEngine.Random.Range(0, xSize * ySize);
+			secondTile = UnityEngine.Random.Range(0, xSize * ySize);
 
         }
-		Debug.Log (x1y1 + " " + x1y2);
+		Debug.Log (firstTile + " " + secondTile);
 
         // Both boards share the safe colours on the two picked tiles; only the objects on them
         // differ.
-        mainPlaneGameObject.transform.GetChild(x1y1).GetComponent<Renderer>().material.color = safeColors[0];
-        mainPlaneGameObject.transform.GetChild(x1y2).GetComponent<Renderer>().material.color = safeColors[1];
+        mainPlaneGameObject.transform.GetChild(firstTile).GetComponent<Renderer>().material.color = safeColors[0];
+        mainPlaneGameObject.transform.GetChild(secondTile).GetComponent<Renderer>().material.color = safeColors[1];
 
         Transform holder1;
         Transform holder2;
-		holder1 = mainPlaneGameObjectDifferent.transform.GetChild(x1y1);
-		holder2 = mainPlaneGameObjectDifferent.transform.GetChild(x1y2);
+		holder1 = mainPlaneGameObjectDifferent.transform.GetChild(firstTile);
+		holder2 = mainPlaneGameObjectDifferent.transform.GetChild(secondTile);
         holder1.GetComponent<Renderer>().material.color = safeColors[0];
         holder2.GetComponent<Renderer>().material.color = safeColors[1];
 

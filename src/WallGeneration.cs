@@ -68,11 +68,11 @@ public class WallGeneration : MonoBehaviour {
 
                     // Rows stack along Y and columns along Z, each distance apart from the wall's
                     // own position.
-                    GameObject gameObject = Instantiate(shapes[i],startPosition + new UnityEngine.Vector3(0,row * distance, col * distance), Quaternion.identity);
+                    GameObject shape = Instantiate(shapes[i],startPosition + new UnityEngine.Vector3(0,row * distance, col * distance), Quaternion.identity);
                     // Children are named by running count 0, 1, 2 and so on, skipping the empty
                     // cells.
-                    gameObject.name = j++.ToString();
-                    gameObject.transform.SetParent(transform);
+                    shape.name = j++.ToString();
+                    shape.transform.SetParent(transform);
                 }
             }
         }
