@@ -4,8 +4,8 @@ using System.Collections.Generic;
 using UnityEngine.SceneManagement;
 
 /// <summary>
-///  Hlavní skript pro Hacker minihru. Přechod mezi startovní scénou Hacker a svými "replay - kacíři"scénami podle obtížnosti pro daný slot. 
-///  Agregýje vedlejší skripty v hierarchii, které fungují ve více míře jako controllers pro minihru.
+///  Hlavní skript pro Hacker minihru. Přechod mezi startovní scénou Hacker a scénami místností zvoleného křídla.
+///  Agreguje vedlejší skripty v hierarchii, které fungují jako controllers pro minihru.
 /// </summary>
 public class HackerMain : MonoBehaviour
 {
@@ -15,7 +15,7 @@ public class HackerMain : MonoBehaviour
 	public Section[] MainArray;
 	
 	/// <summary>
-	///  List přidaných načtených scén pro účely finish vybavení staminy replaye pro slot.
+	///  List přidaných načtených scén (kořenů místností).
 	/// </summary>
 	private List<GameObject> scenes;
 	
@@ -30,7 +30,7 @@ public class HackerMain : MonoBehaviour
 	public float totalTime;
 
 	/// <summary>
-	///  Kontrolní count numbers pro účely inicializace časů minihry pro momentální scény. Aby se opakoval inicialments sta u a a časy brzy mohly dosáhnout nuly.
+	///  Kontrolní součet seedu: součet hodnot symbolů místností, podle kterého se na konci mise kontroluje symbol.
 	/// </summary>
 	private float checkSumSeed;
 	
@@ -73,7 +73,7 @@ public class HackerMain : MonoBehaviour
 	}
 	
 	/// <summary>
-	///  Přidání přidaných načtene scény a updatu jejich počit.
+	///  Přidá načtenou scénu a zvýší jejich počet.
 	/// </summary>
 	/// <param name="newScene">Nová načtená scéna.</param>
 	public void AddScene(GameObject newScene){ 
@@ -84,14 +84,14 @@ public class HackerMain : MonoBehaviour
 	}
 	
 	/// <summary>
-	///  Getter kontrolního count numbers pro účely inicializace časů minihry pro momentální scény. Aby se opakoval inicialments stav a časy brzy mohly dosáhnout nuly.
+	///  Getter kontrolního součtu seedu.
 	/// </summary>
 	public float GetSeedCheck(){
 		return checkSumSeed;
 	}
 	
 	/// <summary>
-	///  Setter kontrolního count numbers pro účely inicializace časů minihry pro momentální scény. Aby se opakoval inicialments stav a časy brzy mohly dosáhnout nuly.
+	///  Setter kontrolního součtu seedu.
 	/// </summary>
 	public void SetSeedCheck(float number){
 		checkSumSeed = number;

@@ -1,22 +1,22 @@
 using UnityEngine;
 
 /// <summary>
-///  V této třídě se udržují data dostupné konzoli, kteřá ovlivňují štíty. Kde se zda jenotlivé shieldy mají nebo nemají nastavit jako aktivní.
+///  V této třídě se udržují data o výsledku úrovně, podle kterých se jednotlivé hvězdy nastaví nebo nenastaví jako aktivní.
 /// </summary>
 public class LevelData : MonoBehaviour {
 
 	/// <summary>
-	///  Getter a setter informující, zaakutální levele, zda je dotončena.
+	///  Getter a setter informující, zda je aktuální level dokončen.
 	/// </summary>
 	public bool LevelFinished { get; set; }
 	
 	/// <summary>
-	///  Getter a setter informující, zaakutální levele, zda je nemělo byt uděláno žádnýc chybných kroků.
+	///  Getter a setter informující, zda v aktuálním levelu nebyl udělán žádný chybný krok.
 	/// </summary>
 	public bool NoMistakeStar { get; set; }
 	
 	/// <summary>
-	///  Getter a setter informující, zaakutální levele, zda je nemělo byt uděláno není překročen časový limit.
+	///  Getter a setter informující, zda v aktuálním levelu nebyl překročen časový limit.
 	/// </summary>
 	public bool TimeStar { get; set; }
 

@@ -8,17 +8,17 @@ using System.Collections.Generic;
 public class ObjectPlacingControl : MonoBehaviour {
 	
 	/// <summary>
-	///  Prafaby vlnojtitých zdí
+	///  Generátory zdí místnosti
 	/// </summary>
 	public WallGeneration[] walls;
 	
 	/// <summary>
-	///  Řídí odemčení dveří, pokud je zašrklen správný objekt
+	///  Řídí odemčení dveří, pokud je vložen správný objekt
 	/// </summary>
 	public ValidationObjectPlacing validation;
 	
 	/// <summary>
-	///  Objekty ze kterých můžu z jejich sadu zašrklout, jako správný objekt.
+	///  Kostky, ze kterých hráč vkládá jednu jako správný objekt.
 	/// </summary>
 	public DragDrop[] cubes;
 

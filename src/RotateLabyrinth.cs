@@ -15,7 +15,7 @@ public class RotateLabyrinth : MonoBehaviour {
 		// Applies 100 random quarter turns around Y; each step adds 0, 90, 180 or 270 degrees, so
 		// the result is always a multiple of 90.
 		while(i<100){			
-			//Vypočtení jaux rotace se má díky
+			//Vypočtení, o kolik se má bludiště otočit
 			randRotat = Random.Range(0,4);
 			targetRotat= randRotat * 90;
 			//Reálná rotace v daném směru

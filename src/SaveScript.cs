@@ -18,12 +18,12 @@ public class SaveScript : MonoBehaviour {
 	
 	
 	/// <summary>
-	///  Data o vybrané možnosti štítu.
+	///  Data o výsledku úrovně.
 	/// </summary>
 	private LevelData levelData;
 
 	/// <summary>
-	///  Cesta k uložení dat o vybrané možnosti štítu na zařízení.
+	///  Cesta k uložení dat o výsledku úrovně na zařízení.
 	/// </summary>
 	private string savePath;
 

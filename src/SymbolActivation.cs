@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-///  Aktivuje náhodně jednue z 4 kostek v místnost 5 (k, z barvou).
+///  Aktivuje náhodně jednu ze 4 stran kostky v místnosti 5.
 /// </summary>
 public class SymbolActivation : MonoBehaviour {
 

@@ -27,7 +27,7 @@ public class SymbolsLogic : MonoBehaviour {
 
 
 	/// <summary>
-	///  Pole textur, které se mohou objevit na vstupní desce k.
+	///  Pole textur, které se mohou objevit na vstupní desce.
 	/// </summary>
 	public Texture2D[] Textures;
 
@@ -42,7 +42,7 @@ public class SymbolsLogic : MonoBehaviour {
 	public string symbolsPack;
 	
 	/// <summary>
-	///  Objekt, který celý obsahuje část obrázku, ze kol.
+	///  Objekt, který obsahuje všechny kostky.
 	/// </summary>
 	public GameObject allCubes;
 	

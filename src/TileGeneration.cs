@@ -7,7 +7,7 @@ using System.Collections.Generic;
 public class TileGeneration : MonoBehaviour {
 
 	/// <summary>
-	///  Versze dlaždice, která se generuje a nastavuje se host.
+	///  Prefab dlaždice, která se generuje.
 	/// </summary>
 	public GameObject tilePrefab;
 
@@ -32,7 +32,7 @@ public class TileGeneration : MonoBehaviour {
 	UnityEngine.Color[] allColors = {UnityEngine.Color.red, UnityEngine.Color.yellow, UnityEngine.Color.blue, UnityEngine.Color.green};
 
 	/// <summary>
-	///  Indexy bezpečných dlaždic, které jdou dlaždice.
+	///  Indexy bezpečných dlaždic, po kterých vede cesta.
 	/// </summary>
 	HashSet<Vector2> safeIndexes;
 
@@ -110,7 +110,7 @@ public class TileGeneration : MonoBehaviour {
 				// The name keeps the row and column, for example "radek 2sloupec 3".
 				tile.name = "radek " + rows + "sloupec " + cols;
 				
-				//Pokud je na hledaném indexu taková dlaždice pořešně, že je bezpečná.
+				//Pokud je dlaždice na tomto indexu na bezpečné cestě, je bezpečná.
 				if (safeIndexes.Contains(new Vector2(rows,cols))){
 					// Safe tiles take one of the two safe colours at random, so colour alone marks
 					// them only through the safe pair.
@@ -147,7 +147,7 @@ public class TileGeneration : MonoBehaviour {
 				index = candidateIndex;
 				safeIndexes.Add(index);
 				
-				//Pokud se tam najde, funkce končí a zaznamenayvají se bodz, které k sesbem patří.
+				//Pokud cesta došla na poslední řádek, funkce končí; všechny body cesty jsou zaznamenány.
 				if (index.x == lenght - 1){
 					break;
 				}
@@ -225,7 +225,7 @@ public class TileGeneration : MonoBehaviour {
 		int i = Random.Range(0,symbols.Length);
 		symbols[i].SetActive(true);
 		
-		// Získaý jména rozděluje barvy, které dlaždice jsou bezpečné vzhledem k danému prefabrikátu na stěně.
+		// Délka jména symbolu na stěně určuje, které barvy dlaždic jsou bezpečné.
 		int colorSeed = symbols[i].name.Length;
 		// Odd rooms swap the pairs, so the same symbol means opposite safe colours.
 		if (roomIndex % 2 == 0){

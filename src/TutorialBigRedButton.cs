@@ -26,7 +26,7 @@ public class TutorialBigRedButton : MonoBehaviour {
 	private Renderer objectsRenderer;
 	
 	/// <summary>
-	///  Dekorativní barva pro tlačítko k oranžová.
+	///  Dekorativní oranžová barva pro tlačítko.
 	/// </summary>
 	Color orange = new Color(1f,0.7f,0f) * 2;
 	
@@ -47,7 +47,7 @@ public class TutorialBigRedButton : MonoBehaviour {
 	///  Při kliknutí se otevřou dveře, první tlačítko navíc zobrazí symboly a nápis.
 	/// </summary>
 	private void OnMouseDown(){
-		//Pokud je první, má jinou mechaniku, pokud poté jsou.
+		//Pokud je první, má jinou mechaniku než ta další.
 		if(firstButton){
 			// The first button shows the symbols and sign as well as opening the door.
 			objectsRenderer.material.color = orange;

@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections;
 
 /// <summary>
-///  Zajištuje validaci správnosti zašrklování konkrétního hackovacího objektu pro otevření dveří v tutoriálu.
+///  Zajištuje validaci, zda byl vložen správný objekt, pro otevření dveří v tutoriálu.
 /// </summary>
 public class TutorialValidator : MonoBehaviour {
 	
@@ -17,7 +17,7 @@ public class TutorialValidator : MonoBehaviour {
 	public Material invalid;
 	
 	/// <summary>
-	///  Malý editor tipy v tutoriálu.
+	///  Texty s tipy čtvrté části tutoriálu.
 	/// </summary>
 	public GameObject tutorialPart4Texts;
 	
@@ -27,7 +27,7 @@ public class TutorialValidator : MonoBehaviour {
 	public GameObject BigRedButton;
 	
 	/// <summary>
-	///  Malý editor tipy v tutoriálu.
+	///  Texty páté části tutoriálu.
 	/// </summary>
 	public GameObject tutorialPart5;
 	
@@ -37,7 +37,7 @@ public class TutorialValidator : MonoBehaviour {
 	public GameObject door;
 	
 	/// <summary>
-	///  Validační field - pouče elementy.
+	///  Části validačního pole.
 	/// </summary>
 	public Renderer[] validationObjects;
 	
@@ -87,10 +87,10 @@ public class TutorialValidator : MonoBehaviour {
 	}
 	
 	/// <summary>
-	///  Kroměsprávnoé objektu, jsou i pouče komponenty objektu viditelně vizuálně označeny jako dokončeny.
+	///  Kromě správného objektu jsou i části validačního pole viditelně označeny jako dokončené.
 	/// </summary>
 	private void MarkGreen() {
-		//vsichni crafters dostanou zelenou farbu. (všichni membeři objektu)
+		//Všechny části dostanou zelenou barvu.
 		foreach (Renderer validationObject in validationObjects) {
 			validationObject.material.color = Color.green;
 		}

@@ -17,7 +17,7 @@ public class ValidationObjectPlacing : MonoBehaviour {
 	public Material normal;
 	
 	/// <summary>
-	///  Materiál zobrazený při správném zašrklování.
+	///  Materiál zobrazený při vložení správného objektu.
 	/// </summary>
 	public Material valid;
 	

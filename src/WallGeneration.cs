@@ -39,7 +39,7 @@ public class WallGeneration : MonoBehaviour {
     private UnityEngine.Vector3 startPosition;
 
     /// <summary>
-    ///  Množina indexů, které musí vzniknout,
+    ///  Množina indexů, které zůstanou prázdné.
     /// </summary>
     private HashSet<UnityEngine.Vector2> indexes;
 
@@ -79,7 +79,7 @@ public class WallGeneration : MonoBehaviour {
     }
 
     /// <summary>
-    ///  Na pevně dané místo ve stě nastaví 4 čtyři indexy
+    ///  Vybere prázdné indexy: náhodné podle obtížnosti a čtverec 2x2, který na obtížnosti nezávisí.
     /// </summary>
     private void SelectEmptyIndexes() {
             //Vyselektování náhodných indexů, které dle zadání budou prázdné
