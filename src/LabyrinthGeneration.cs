@@ -345,10 +345,10 @@ public class LabyrinthGeneration : MonoBehaviour
     private void AddWallsToUnit(LabUnit unit)
     {
         // Random.Range with ints excludes the upper bound, so amount is always 1.
-        int amount = UnityEngine.Random.Range(1, 2);
+        int amount = Random.Range(1, 2);
         for (int i = 0; i < amount; ++i)
         {
-            Vector2 randomDirection = directions[UnityEngine.Random.Range(0, 4)];
+            Vector2 randomDirection = directions[Random.Range(0, 4)];
             SetEdge(unit, true, randomDirection);
         }
     }

@@ -7,11 +7,11 @@ using UnityEngine.UI;
 public class LoadTableView : MonoBehaviour
 {
     [Header("Text objects")]
-    public UnityEngine.UI.Text[] Scores;
-    public UnityEngine.UI.Text[] SlotUsedOrFree;
+    public Text[] Scores;
+    public Text[] SlotUsedOrFree;
     [Header("Buttons objects")]
-    public UnityEngine.UI.Button[] buttonsClear;
-    public UnityEngine.UI.Button[] buttonsSelect;
+    public Button[] buttonsClear;
+    public Button[] buttonsSelect;
 
     PlayerStruct[] players;
 

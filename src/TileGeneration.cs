@@ -29,7 +29,7 @@ public class TileGeneration : MonoBehaviour {
 	/// <summary>
 	///  Všechny možné povolené barvy dlaždic.
 	/// </summary>
-	UnityEngine.Color[] allColors = {UnityEngine.Color.red, UnityEngine.Color.yellow, UnityEngine.Color.blue, UnityEngine.Color.green};
+	Color[] allColors = {Color.red, Color.yellow, Color.blue, Color.green};
 
 	/// <summary>
 	///  Indexy bezpečných dlaždic, po kterých vede cesta.
@@ -39,17 +39,17 @@ public class TileGeneration : MonoBehaviour {
 	/// <summary>
 	///  Dvě možné bezpečné barvy dlaždic.
 	/// </summary>
-	UnityEngine.Color[] safeColors = new UnityEngine.Color[2];
+	Color[] safeColors = new Color[2];
 	
 	/// <summary>
 	///  Dvě možné nebezpečné barvy dlaždic.
 	/// </summary>
-	UnityEngine.Color[] dangerousColors = new UnityEngine.Color[2];
+	Color[] dangerousColors = new Color[2];
 	
 	/// <summary>
 	///  Počáteční pozice generování dlaždic.
 	/// </summary>
-	UnityEngine.Vector3 startPosition;
+	Vector3 startPosition;
 
 	/// <summary>
 	///  Všechny povolené směry a počet "kroků" v tomto směru. [Šířka, délka].
@@ -105,7 +105,7 @@ public class TileGeneration : MonoBehaviour {
 
 		for (float rows = 0; rows < lenght; rows++){
 			for (float cols = 0; cols < width; cols++){
-				GameObject tile = Instantiate(tilePrefab, startPosition + new UnityEngine.Vector3(-rows * distance, 0, -cols * distance), Quaternion.identity);
+				GameObject tile = Instantiate(tilePrefab, startPosition + new Vector3(-rows * distance, 0, -cols * distance), Quaternion.identity);
 				tile.transform.SetParent(transform);
 				// The name keeps the row and column, for example "radek 2sloupec 3".
 				tile.name = "radek " + rows + "sloupec " + cols;

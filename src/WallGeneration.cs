@@ -36,12 +36,12 @@ public class WallGeneration : MonoBehaviour {
     /// <summary>
     ///  Počáteční pozice generování.
     /// </summary>
-    private UnityEngine.Vector3 startPosition;
+    private Vector3 startPosition;
 
     /// <summary>
     ///  Množina indexů, které zůstanou prázdné.
     /// </summary>
-    private HashSet<UnityEngine.Vector2> indexes;
+    private HashSet<Vector2> indexes;
 
     /// <summary>
     ///  Vstupní metoda
@@ -49,7 +49,7 @@ public class WallGeneration : MonoBehaviour {
     private void Start(){
         // The set exists only after Start, so Generate must not be called before this object has
         // started.
-        indexes = new HashSet<UnityEngine.Vector2>();
+        indexes = new HashSet<Vector2>();
     }
 
     /// <summary>
@@ -62,13 +62,13 @@ public class WallGeneration : MonoBehaviour {
             for (float col = 0; col < numberOfColumns; col++){
                 // Cells listed in indexes stay empty; every other cell gets a random shape from
                 // shapes.
-                if (!indexes.Contains(new UnityEngine.Vector2(row,col))){
+                if (!indexes.Contains(new Vector2(row,col))){
                     // generuje náhodně z dostupné sady tvarů
                     int i = Random.Range(0, shapes.Length);
 
                     // Rows stack along Y and columns along Z, each distance apart from the wall's
                     // own position.
-                    GameObject shape = Instantiate(shapes[i],startPosition + new UnityEngine.Vector3(0,row * distance, col * distance), Quaternion.identity);
+                    GameObject shape = Instantiate(shapes[i],startPosition + new Vector3(0,row * distance, col * distance), Quaternion.identity);
                     // Children are named by running count 0, 1, 2 and so on, skipping the empty
                     // cells.
                     shape.name = j++.ToString();
@@ -87,7 +87,7 @@ public class WallGeneration : MonoBehaviour {
                 // Picks rows*columns/3 - difficulty random cells, for example 6*6/3 - 4 = 8 draws;
                 // repeats land on the same cell, so fewer may be emptied, and a negative count
                 // draws none.
-                indexes.Add(new UnityEngine.Vector2(Random.Range(0,numberOfRows),Random.Range(0,numberOfColumns)));
+                indexes.Add(new Vector2(Random.Range(0,numberOfRows),Random.Range(0,numberOfColumns)));
             }
             
             //Pevně dáme index na stěnu uprostřed, které nezávisí na obtížnosti místnosti.
@@ -95,10 +95,10 @@ public class WallGeneration : MonoBehaviour {
             // randRow is 0 to rows-2, keeping randRow+1 inside the grid; this 2x2 hole is always
             // empty whatever the difficulty.
             int randRow = Random.Range(0,numberOfRows-1);
-            indexes.Add(new UnityEngine.Vector2(randRow, randCol));
-            indexes.Add(new UnityEngine.Vector2(randRow, randCol+1));
-            indexes.Add(new UnityEngine.Vector2(randRow+1, randCol));
-            indexes.Add(new UnityEngine.Vector2(randRow+1, randCol+1));
+            indexes.Add(new Vector2(randRow, randCol));
+            indexes.Add(new Vector2(randRow, randCol+1));
+            indexes.Add(new Vector2(randRow+1, randCol));
+            indexes.Add(new Vector2(randRow+1, randCol+1));
 
     }
 
